@@ -32,6 +32,10 @@ public class main : MonoBehaviour
 
                 if (hit.collider != null && hit.collider.name == "skip")
                 {
+                    StopAllCoroutines();
+                    scene1.SetActive(false);
+                    scene2.SetActive(false);
+                    scene3.SetActive(false);
                     scene4.SetActive(false);
                     playpause.SetActive(false);
                     planet.SetActive(true);
