@@ -51,7 +51,7 @@ public class chap3status : MonoBehaviour {
 	void Update () {
 		if(topic1==true){ StartCoroutine( updatestatus(1));topic1=false;print ("topic1");}
 		if(topic2==true){StartCoroutine( updatestatus(2));topic2=false;print ("topic2");}
-		if(topic3==true){ StartCoroutine( updatestatus(0));topic3=false;print ("topic3");}
+		if(topic3==true){ StartCoroutine( updatestatus(3));topic3=false;print ("topic3");}
 
 		
 	}
@@ -121,6 +121,7 @@ public class chap3status : MonoBehaviour {
 				
 				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
 				PlayerPrefs.Save();
+				loading.SetActive(false);
 				chapter2.SetActive(true);
 				
 			}else if(hs_post.text.Contains("fiveee_secretkey000"))
@@ -187,7 +188,7 @@ public class chap3status : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("ch3_current_level_upload")==0){
 			string topic="T2";
-			string post_url =ch2Url+"uname3="+WWW.EscapeURL(PlayerPrefs.GetString("username"))+"&topic3="+WWW.EscapeURL(topic)+"&status3="+PlayerPrefs.GetInt("ch3_curent_topic");
+			string post_url =ch2Url+"uname3="+WWW.EscapeURL(PlayerPrefs.GetString("username"))+"&topic3="+WWW.EscapeURL(topic)+"&status3="+PlayerPrefs.GetInt("ch3_current_level_name");
 			WWW hs_post = new WWW(post_url);
 			
 			yield return hs_post;

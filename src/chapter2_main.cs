@@ -119,6 +119,10 @@ public class Chapter2_main : MonoBehaviour {
 		Destroy (current_scene_obj);
 		current_scene ++;
 		current_scene_obj = Instantiate(scenes[current_scene],scenes[current_scene].transform.position, Quaternion.identity) as GameObject;
+		// Chapter 3's topics end where the next one starts: scenes 10, 17 and 25.
+		if (chapter == "3" && current_scene == 10) chap3status.topic1 = true;
+		if (chapter == "3" && current_scene == 17) chap3status.topic2 = true;
+		if (chapter == "3" && current_scene == 25) chap3status.topic3 = true;
 		local_click = false;
 		print ("scene skip" + skip_scene);
 		
