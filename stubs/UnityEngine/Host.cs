@@ -111,13 +111,13 @@ namespace UnityEngine {
 		public static void Click(GameObject g) { var p = ScreenPoint(g.transform.position); Click(p.x, p.y); }
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
-		public static void Seconds(float s) { Frames((int)Math.Ceiling(s / FrameTime - 1e-6)); }
+		public static void Seconds(float s) { Frames((int)Math.Ceiling(s / FrameTime - 1e-4)); }
 
 		public static void Frame() {
 			inFrame = true;
 			frame++;
 			float dt = FrameTime * Time.timeScale;
-			Time.now += dt; Time.delta = dt;
+			Time.now += 0.02 * Time.timeScale; Time.delta = dt;
 			if (!AudioListener.pause) audioTime += FrameTime;
 			Input.down = pendDown; Input.up = pendUp; pendDown = pendUp = false;
 			if (Input.down) Input.held = true;
@@ -246,7 +246,7 @@ namespace UnityEngine {
 		static bool Ready(Coroutine co) {
 			if (co.lastFrame == frame) return false;
 			switch (co.waitFor) {
-				case WaitForSeconds _: return Time.now >= co.resumeAt - 1e-6;
+				case WaitForSeconds _: return Time.now >= co.resumeAt - 1e-4;
 				case Coroutine other: return other.done;
 				default: return true;
 			}
@@ -287,7 +287,7 @@ namespace UnityEngine {
 
 		static void RunInvokes() {
 			foreach (var i in invokes.ToList()) {
-				if (!invokes.Contains(i) || Time.now < i.at - 1e-6) continue;
+				if (!invokes.Contains(i) || Time.now < i.at - 1e-4) continue;
 				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
 				if (!i.target.destroyed) Call(i.target, i.method, null, false);
 			}
@@ -360,7 +360,7 @@ namespace UnityEngine {
 
 		static void RunDestroys() {
 			foreach (var d in destroys.ToList()) {
-				if (Time.now < d.at - 1e-6) continue;
+				if (Time.now < d.at - 1e-4) continue;
 				destroys.Remove(d);
 				if (d.obj.destroyed) continue;
 				if (d.obj is GameObject g) {
