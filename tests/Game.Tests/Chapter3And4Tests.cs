@@ -183,6 +183,7 @@ public class Chapter3And4Tests : World {
 		Assert.False(s9.next_button.activeSelf);
 		Host.Click(712, 384);
 		Assert.StartsWith("Micropyle", text.text);
+		Host.Frame();
 		Assert.True(s9.next_button.activeSelf);
 		Host.Click(s9.next_button);
 		Assert.True(Animation_events_chap2.other_bool);
