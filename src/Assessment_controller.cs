@@ -27,7 +27,7 @@ public class Assessment_controller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        
+        if (all_assessment_complete) { all_assessment_complete = false; StartCoroutine(post_score()); }
 	}
     IEnumerator post_score()
     {

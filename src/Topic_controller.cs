@@ -44,6 +44,7 @@ public class Topic_controller : MonoBehaviour {
 			if(points==1){ // back topic to start in unit 1
 				points=0;
 				Destroy(current_topic);
+				subtopic=string.Empty;
 				Data_passing.level_load_inf=true;
 				current_topic=Instantiate(topics[Data_passing.unit],topics[Data_passing.unit].transform.position,Quaternion.identity) as GameObject;
 			}else if(points==2){
