@@ -242,7 +242,7 @@ public class NavigationTests : World {
 		var b = Locks(3, 6).chapter1;
 		b[3].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
 		Host.Seconds(45.9f);
-		Assert.True(GameObject.Find("guide") != null);
+		Assert.NotNull(GameObject.Find("guide"));
 		Assert.False(Open(b[8]));
 		Host.Seconds(0.2f);
 		Assert.Null(GameObject.Find("guide"));
@@ -259,7 +259,7 @@ public class NavigationTests : World {
 	public void AllTopicsDoneTicksEveryButtonAndCompletesTheChapter() {
 		var b = Locks(1, 2, 3, 4, 5, 6, 7, 8).chapter1;
 		Host.Frame();
-		Assert.False(GameObject.Find("guide") != null);
+		Assert.Null(GameObject.Find("guide"));
 		Host.Seconds(0.2f);
 		foreach (var button in b) { Assert.False(Open(button)); Assert.True(Ticked(button)); }
 		Assert.True(Topic_controller.chapter_complete);
