@@ -42,9 +42,8 @@ public class Mcq22 : MonoBehaviour {
 				Invoke ("SecondMcq", 8f);
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "M2L3" && activateClick) {
 				print ("wrongsdds");
-				// Every wrong click sets q2 from q3 minus 0.5, so repeated wrong answers don't add
-				// up. For example, with q3 at 1, q2 ends at 0.5 after one or two mistakes.
-				marks_calc_fungy.q2 = marks_calc_fungy.q3-0.5f;
+				// Every wrong click takes 0.5 from q3, this question's mark.
+				marks_calc_fungy.q3 = marks_calc_fungy.q3-0.5f;
 				activateClick = false;
 				wrongCount++;
 				McqController2.noSound.Play ();
@@ -65,7 +64,7 @@ public class Mcq22 : MonoBehaviour {
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "M2L2" && activateClick) {
 				print ("wrongsdsd");
 				activateClick = false;
-				marks_calc_fungy.q2 = marks_calc_fungy.q3-0.5f;wrongCount++;
+				marks_calc_fungy.q3 = marks_calc_fungy.q3-0.5f;wrongCount++;
 				McqController2.noSound.Play ();
 				LeanTween.move (popup2, new Vector2 (-796f, -300f), 1f);
 				LeanTween.move (popup2, new Vector2 (-798f, -1405f), 1f, new object[] { "delay", 3f });
@@ -80,7 +79,7 @@ public class Mcq22 : MonoBehaviour {
 
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "M2L5" && activateClick) {
 				print ("wrongsdcsd");
-				marks_calc_fungy.q2 = marks_calc_fungy.q3-0.5f;
+				marks_calc_fungy.q3 = marks_calc_fungy.q3-0.5f;
 				wrongCount++;
 				activateClick = false;
 				McqController2.noSound.Play ();

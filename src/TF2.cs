@@ -48,9 +48,8 @@ public class TF2 : MonoBehaviour {
 				print ("completed");
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt1" && activateClick) {
 				print ("wrong");
-				// Each wrong click sets q2 from q4 minus 0.5, overwriting any earlier value
-				// instead of deducting again.
-				marks_calc_fungy.q2 = marks_calc_fungy.q4-0.5f;
+				// Each wrong click takes 0.5 from q4, this question's mark.
+				marks_calc_fungy.q4 = marks_calc_fungy.q4-0.5f;
 				wrongCount++;
 				activateClick = false;
 				McqController2.noSound.Play ();
@@ -66,7 +65,7 @@ public class TF2 : MonoBehaviour {
 				}
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt3" && activateClick) {
 				print ("wrong");
-				marks_calc_fungy.q2 = marks_calc_fungy.q4-0.5f;
+				marks_calc_fungy.q4 = marks_calc_fungy.q4-0.5f;
 				wrongCount++;
 				activateClick = false;
 				McqController2.noSound.Play ();
@@ -84,7 +83,7 @@ public class TF2 : MonoBehaviour {
 
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt4" && activateClick) {
 				print ("wrong");
-				marks_calc_fungy.q2 = marks_calc_fungy.q4-0.5f;
+				marks_calc_fungy.q4 = marks_calc_fungy.q4-0.5f;
 				wrongCount++;
 				activateClick = false;
 				McqController2.noSound.Play ();
@@ -93,6 +92,8 @@ public class TF2 : MonoBehaviour {
 				Invoke ("ClickActivate", 5f);
 				if (wrongCount == 2) {
 					McqController2.noSound.Play ();
+					Invoke ("AddDelay3", 4f);
+					Invoke ("SwitchToSummary", 8f);
 				}
 
 			}
