@@ -47,9 +47,10 @@ public class FungiTests : World {
 		Assert.True(lid.manoPopUp.activeSelf); Assert.True(lid.masterPopUp.activeSelf);
 		Host.Seconds(1.1f);
 		Assert.Equal(rest, cam.transform.position);
+		Host.Seconds(1.5f);
 		Host.Click(512, 384); // PlayAnim restarted the 3 s line
 		Assert.False(s.bread.activeSelf);
-		Host.Seconds(2);
+		Host.Seconds(0.5f);
 		Host.Click(512, 384);
 		Assert.True(s.bread.activeSelf); Assert.True(s.ManoMasterBread.activeSelf); Assert.False(s.lunchBoxOpen.activeSelf);
 		Assert.False(s.growfungi.activeSelf);
