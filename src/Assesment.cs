@@ -29,15 +29,14 @@ public class Assesment : MonoBehaviour {
 	/// </summary>
 	void start_delay()
 	{
-        if (count < a1.Length)
+        if (count < a1.Length - 1)
         {
             a1[count].SetActive(false);
             count++;
-            // When count reaches a1.Length after the increment, this index is past the end of the
-            // array.
             if (a1[count].name.Contains("finish"))
             {
                 b_score = (b_score / 32) * 10;
+                Marks_upload.activity_done[0] = true;
                 print("scor" + b_score);
                 a1[5].SetActive(false);
                 a1[count].SetActive(true);

@@ -242,8 +242,7 @@ public class scene3_script : MonoBehaviour {
 		print ("ss" + temp);
 		
 		if (temp == 4) {
-						current.SetActive (false);
-						next_scene.SetActive (true);
+						StartCoroutine (post_score_Tm ());
 				} else {
 						instructions [0].SetActive (true);
 						instructions [1].SetActive (false);
