@@ -65,6 +65,7 @@ public class PlantTests : World {
 		Assert.True(Kid(row0, 3).activeSelf); Assert.True(Kid(row0, 2).activeSelf);
 		Answer(0, true);
 		for (int q = 1; q < 7; q++) Answer(q, true);
+		Host.Frame();
 		Assert.Equal("", verdict.text);
 		Answer(7, true);
 		Host.Frame();
