@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Handles clicks on the final question. It either reveals the answer and switches to the end
-/// screens, or posts the scores.
+/// Handles clicks on the final question. At the end it posts the scores, then reveals the answer
+/// and switches to the end screens.
 /// </summary>
 public class TF2 : MonoBehaviour {
     public GameObject popup1;
@@ -42,8 +42,8 @@ public class TF2 : MonoBehaviour {
 				McqController2.yesSound.Play ();
 				LeanTween.move (popup1, new Vector2 (-796f, -300f), 1f);
 				exp3.SetActive (true);
-				Invoke ("AddDelay3", 4f);
-				Invoke ("SwitchToSummary", 8f);
+				// post_score_a shows the answer and the summary once the marks are sent.
+				StartCoroutine (post_score_a ());
 
 				print ("completed");
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt1" && activateClick) {
@@ -59,8 +59,7 @@ public class TF2 : MonoBehaviour {
 				// After a second miss, the answer is highlighted at 4 s and the summary appears at
 				// 8 s.
 				if (wrongCount == 2) {
-					Invoke ("AddDelay3", 4f);
-					Invoke ("SwitchToSummary", 8f);
+					StartCoroutine (post_score_a ());
 					McqController2.noSound.Play ();
 				}
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt3" && activateClick) {
@@ -75,10 +74,7 @@ public class TF2 : MonoBehaviour {
 				Invoke ("ClickActivate", 5f);
 				if (wrongCount == 2) {
 					McqController2.noSound.Play ();
-					Invoke ("AddDelay3", 4f);
-					Invoke ("SwitchToSummary", 8f);
-					Invoke ("AddDelay3", 4f);
-					Invoke ("SwitchToSummary", 8f);
+					StartCoroutine (post_score_a ());
 				}
 
 			} else if (Input.GetMouseButtonDown (0) && hit.collider.name == "Opt4" && activateClick) {
@@ -92,8 +88,7 @@ public class TF2 : MonoBehaviour {
 				Invoke ("ClickActivate", 5f);
 				if (wrongCount == 2) {
 					McqController2.noSound.Play ();
-					Invoke ("AddDelay3", 4f);
-					Invoke ("SwitchToSummary", 8f);
+					StartCoroutine (post_score_a ());
 				}
 
 			}

@@ -256,6 +256,8 @@ public class FungiTests : World {
 
 	[Fact]
 	public void QuizAllRightFirstTimeKeepsFullMarksAndEndsOnTheSummary() {
+		var server = Online();
+		PlayerPrefs.SetString("std_id", "7");
 		var c = Quiz(out var q1, out var q2, out var tf);
 		Host.Seconds(2);
 		Tap("L5", 0);
@@ -272,6 +274,9 @@ public class FungiTests : World {
 		Assert.True(tf.endScreens.activeSelf); Assert.False(c.TFOBJ.activeSelf);
 		Assert.False(tf.bgSCREEN.activeSelf); Assert.False(tf.exp3.activeSelf);
 		Assert.Equal((1f, 1f, 1f), Marks());
+		var sent = server.marks[("score_coa.php", "7")];
+		Assert.Equal(("1", "1", "1"), (sent["q3"], sent["q4"], sent["q5"]));
+		Assert.Equal(1, PlayerPrefs.GetInt("Taa"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -318,5 +323,7 @@ public class FungiTests : World {
 		Host.Seconds(4);
 		Assert.True(tf.endScreens.activeSelf); Assert.False(c.TFOBJ.activeSelf);
 		Assert.Equal((0f, 0f, 0f), Marks());
+		Assert.Equal(0, PlayerPrefs.GetInt("Taa", -1));
+		Assert.Equal(1, PlayerPrefs.GetInt("offline_level"));
 	}
 }
