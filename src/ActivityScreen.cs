@@ -5,7 +5,7 @@ public class ActivityScreen : MonoBehaviour {
 	public GameObject next_object;
 	// Use this for initialization
 	void Start () {
-		
+		audio = GetComponent<AudioSource>();
 	}
 	
 	// Update is called once per frame

@@ -32,7 +32,8 @@ public class Drag_drop2 : MonoBehaviour {
 		for(int i=0;i<drag_objects.Length;i++){
 			start_pos[i] = drag_objects[i].transform.position;
 		}
-		
+		// delay's unfinished branch raises bool_check[0], so input opens after 2 s.
+		StartCoroutine(delay(2));
 	}
 	
 	// Update is called once per frame
@@ -52,12 +53,18 @@ public class Drag_drop2 : MonoBehaviour {
 				
 			}
 		}
+		// The raised piece follows the pointer while the mouse is held.
+		if (Input.GetMouseButton(0) && bool_check[0] && drag_objects[current_index].GetComponent<Renderer>().sortingOrder == 5)
+			drag_objects[current_index].transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Releases are ignored unless bool_check[0] is true.
 		if (Input.GetMouseButtonUp(0) && bool_check[0]) {
 			RaycastHit2D hit = Physics2D.Raycast( Camera.main.ScreenToWorldPoint( Input.mousePosition ), Vector2.zero ); 
 
 			if(hit.collider!=null)
 			{
+				// Released over the piece's own drop place counts; over another one is a mistake.
+				for (int i = 0; i < drop_coliders.Length; i++)
+					if (drop_coliders[i].GetComponent<Collider2D>().OverlapPoint(hit.point)) { if (i == current_index) collision_check = true; else inco_check = true; }
 				
 				if(collision_check){
 					
@@ -82,10 +89,11 @@ public class Drag_drop2 : MonoBehaviour {
 					drag_objects[current_index].gameObject.transform.position = start_pos[current_index];
 					current_index = 0;
 					// The wrong-answer sound plays only when inco_check was raised, and it is
-					// cleared so it plays once per wrong drop.
+					// cleared so it plays once per wrong drop; each counts one mistake.
 					if(inco_check){
 						as1[1].Play();
 						inco_check = false;
+						Assessment_controller.topic_assess_marks[Assessment_controller.index] += 1;
 					}
 					print("misma" + hit.collider.tag);
 					

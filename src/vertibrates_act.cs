@@ -70,6 +70,9 @@ public class vertibrates_act : MonoBehaviour
 		else if (count_label2 == 5) {
 			next_objectv.SetActive(true);
 		}
+		// While the mouse is held, the picked animal follows the pointer.
+		if (drag_bool && Input.GetMouseButton(0))
+			v_objects[obj_number].transform.position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// Input is read on mouse release and ignored while paused.
 		if ((Input.GetMouseButtonUp(0))&&(!Play_pause.pause_bool))
         {
@@ -336,11 +339,14 @@ public class vertibrates_act : MonoBehaviour
         print("print active");
     }
     /// <summary>
-    /// This class only clears hit_bool and never sets it true. A drop that does not count sends the
-    /// animal back and plays the wrong-drop sound.
+    /// A release over the animal's habitat (the frog's second one raises hit_frog) counts. A drop
+    /// that does not count sends the animal back and plays the wrong-drop sound.
     /// </summary>
     void Drag_drop()
     {
+        Vector2 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        hit_bool = colider_name_ver[obj_number].GetComponent<Collider2D>().OverlapPoint(p);
+        if (obj_number == 3 && colider_name_ver[5].GetComponent<Collider2D>().OverlapPoint(p)) hit_bool = hit_frog = true;
         if (hit_bool)
         {
             // The hit_frog case places the animal at slot 5 instead of its own index.
@@ -366,7 +372,7 @@ public class vertibrates_act : MonoBehaviour
             }
             // Turning off the collider keeps a placed animal from being dragged or counted again.
             v_objects[obj_number].GetComponent<Collider2D>().enabled = false;
-            hit_bool = false;
+            hit_bool = hit_frog = false;
             drag_bool = false;
         }
         else
