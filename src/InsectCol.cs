@@ -192,6 +192,8 @@ public class InsectCol : MonoBehaviour {
 
     void finsh_screen()
     {
+        next.SetActive(true);
+        current.SetActive(false);
     }
 
     IEnumerator post_score_inv()

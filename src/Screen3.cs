@@ -17,6 +17,7 @@ public class Screen3 : MonoBehaviour {
     bool clicked3 = false;
     bool clicked4 = false;
     bool clicked5 = false;
+    bool w2On, w3On;
 
     // Use this for initialization
     void Start () {
@@ -50,7 +51,8 @@ public class Screen3 : MonoBehaviour {
                 // Turning off the clicked worm's collider makes each worm clickable only once.
                 hit.collider.enabled = false;
                 // Worm1 leaves the container visible, so it turns off the colliders of w2 and w3
-                // for 6 seconds; OffW1 turns them back on.
+                // for 6 seconds; OffW1 gives them back the state they had, so a tapped worm stays off.
+                w2On = w2.GetComponent<Collider2D>().enabled; w3On = w3.GetComponent<Collider2D>().enabled;
                 w2.GetComponent<Collider2D>().enabled = false;
                 w3.GetComponent<Collider2D>().enabled = false;
                 Invoke("OffW1",6.0f);
@@ -115,8 +117,8 @@ public class Screen3 : MonoBehaviour {
     {
         W1zoom.SetActive(false);
         WormContainer.SetActive(true);
-        w2.GetComponent<Collider2D>().enabled = true;
-        w3.GetComponent<Collider2D>().enabled = true;
+        w2.GetComponent<Collider2D>().enabled = w2On;
+        w3.GetComponent<Collider2D>().enabled = w3On;
 
 
     }
