@@ -22,8 +22,8 @@ public class HiddenCollider2 : MonoBehaviour
     public TextMesh Round1Text;
 	public static int VertScore=0;
 	/// <summary>
-	/// Scoring2 adds to InVertScore here. TomatoController reads scores from HiddenCollider, not
-	/// this class.
+	/// Nothing adds here: Scoring2 counts into HiddenCollider.InVertScore, which TomatoController
+	/// reads and this round shows.
 	/// </summary>
 	public static int InVertScore=0;
     public TextMesh scoreText2;
@@ -38,7 +38,7 @@ public class HiddenCollider2 : MonoBehaviour
     void Update()
     {
         scoreText.text = VertScore.ToString();
-        scoreText2.text = InVertScore.ToString();
+        scoreText2.text = HiddenCollider.InVertScore.ToString();
         TomatoText.text = tomatoCount2.ToString();
     }
 

@@ -69,7 +69,7 @@ public class MCQ1 : MonoBehaviour
             {
                 print("wrong");
                 wrongCount++;
-                marks_calc_fungy.q2=0.5f;
+                marks_calc_fungy.q2 -= 0.5f;
                 activateClick = false;
                 McqController.noSound.Play();
                 LeanTween.move(popup2, new Vector2(-769f, -470f), 1f);
@@ -88,7 +88,7 @@ public class MCQ1 : MonoBehaviour
             {
                 print("wrong");
                  activateClick = false;
-                marks_calc_fungy.q2 = 0.5f;
+                marks_calc_fungy.q2 -= 0.5f;
                 wrongCount++;
                 McqController.noSound.Play();
                 LeanTween.move(popup2, new Vector2(-769f, -470f), 1f);

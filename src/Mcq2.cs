@@ -42,7 +42,7 @@ public class Mcq2 : MonoBehaviour
             else if (Input.GetMouseButtonDown(0) && hit.collider.name == "M2L3" && activateClick)
             {
                 print("wrongsdds");
-                marks_calc_fungy.q3 = 0.5f;
+                marks_calc_fungy.q3 -= 0.5f;
                 activateClick = false;
                 wrongCount++;
 
@@ -66,7 +66,7 @@ public class Mcq2 : MonoBehaviour
             else if (Input.GetMouseButtonDown(0) && hit.collider.name == "M2L2" && activateClick)
             {
                 print("wrongsdsd");
-                marks_calc_fungy.q3 = 0.5f;
+                marks_calc_fungy.q3 -= 0.5f;
                 activateClick = false;
                 wrongCount++;
                 McqController.noSound.Play();

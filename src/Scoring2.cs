@@ -11,14 +11,14 @@ public class Scoring2 : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Each invertibrate that reaches this trigger adds one to HiddenCollider2.InVertScore and is
+	/// Each invertibrate that reaches this trigger adds one to HiddenCollider.InVertScore and is
 	/// then destroyed.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D other)
 	{
 		if (other.gameObject.tag == "invertibrate" && other.gameObject != null) 
 		{
-			HiddenCollider2.InVertScore++;
+			HiddenCollider.InVertScore++;
 			Destroy (other.gameObject);
 		}
 	}

@@ -269,4 +269,178 @@ public class InvertebrateTests : World {
 		Assert.True(afterSort.activeSelf); Assert.False(sortScreen.activeSelf);
 		Assert.Equal(1, FlipCards.count_mistakes);
 	}
+
+	// ---- J24 ----
+	GameObject game, afterGame;
+	dynamic[] rounds;
+
+	void TomatoGame(float narration) {
+		MainCamera();
+		game = Obj("game"); afterGame = Off("after");
+		Sound(game, narration).playOnAwake = true;
+		Sound(game, 1);
+		var tc = game.AddComponent<TomatoController>();
+		game.AddComponent<ThrowingTomato>();
+		tc.current = game; tc.next = afterGame;
+		tc.round1 = Obj("round1", game); tc.round2 = Off("round2", game);
+		var reset = Tappable("InitializeObjects", -1300, 408);
+		reset.AddComponent<Rigidbody2D>(); reset.GetComponent<Collider2D>().isTrigger = true;
+		rounds = new[] { Round(tc.round1, "Vertibrate", false), Round(tc.round2, "invertibrate", true) };
+	}
+
+	static dynamic Round(GameObject r, string tag, bool two) {
+		var hit = Tappable("throwPoint", -6, 408, 20, null, r);
+		hit.GetComponent<Collider2D>().isTrigger = true;
+		dynamic h = two ? hit.AddComponent<HiddenCollider2>() : (MonoBehaviour)hit.AddComponent<HiddenCollider>();
+		h.Tomatoes1 = Pile(r); h.Tomatoes2 = Pile(r); h.tomatoSplash = Off("splash", r);
+		h.mixItems = Enumerable.Range(0, 12).Select(i => Tappable("item", 1334, 408, 100, tag, r)).ToArray();
+		foreach (GameObject i in h.mixItems) i.AddComponent<Initialize>();
+		h.scoreText = Text(r); h.TomatoText = Text(r); h.Round1Text = Text(r); h.scoreText2 = Text(r);
+		return h;
+	}
+
+	static TextMesh Text(GameObject r) { return Obj("text", r).AddComponent<TextMesh>(); }
+
+	static GameObject Pile(GameObject r) {
+		var p = Obj("pile", r);
+		for (int i = 1; i <= 6; i++) {
+			var t = Tappable("T" + i, i * 80 - 280, -300, 40, "tomato", p);
+			t.GetComponent<Collider2D>().isTrigger = true;
+			t.AddComponent<Rigidbody2D>(); t.AddComponent<Scoring>(); t.AddComponent<Scoring2>();
+		}
+		return p;
+	}
+
+	static GameObject Tomato(GameObject pile, int n) { return pile.transform.GetChild(n).gameObject; }
+
+	[Fact]
+	public void TomatoHitsInBothRoundsGoToTheMarksAndTheGameMovesOn() {
+		TomatoGame(3);
+		Host.Seconds(1);
+		GameObject t = Tomato(rounds[0].Tomatoes1, 0);
+		Host.Click(t);
+		Host.Seconds(1);
+		Assert.Equal(-300f, t.transform.position.y);
+		Host.Seconds(13);
+		GameObject item = rounds[0].mixItems[0];
+		Host.Click(t);
+		Host.Seconds(0.6f);
+		Assert.True(item == null); Assert.False(t.activeSelf);
+		Assert.Equal(1, HiddenCollider.VertScore); Assert.Equal(11, HiddenCollider.tomatoCount);
+		Assert.True(TomatoController.Splash.isPlaying); Assert.True(rounds[0].tomatoSplash.activeSelf);
+		Host.Seconds(1);
+		Assert.False(rounds[0].tomatoSplash.activeSelf);
+		Host.Seconds(80);
+		Assert.True(rounds[1].gameObject.activeInHierarchy); Assert.False(rounds[0].gameObject.activeInHierarchy);
+		Assert.Equal(new Vector3(1334, 357, 0), rounds[0].mixItems[1].transform.position);
+		Host.Seconds(8.5f);
+		Host.Click(Tomato(rounds[1].Tomatoes1, 0));
+		Host.Seconds(0.6f);
+		Assert.Equal("1", (string)rounds[1].scoreText2.text);
+		Host.Seconds(60);
+		Assert.True(afterGame.activeSelf); Assert.False(game.activeSelf);
+		Assert.Equal(1f, marks_calc_fungy.vert); Assert.Equal(1f, marks_calc_fungy.invert);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TwelveMissesSwapThePileAtSixAndEndTheRoundWithoutScore() {
+		TomatoGame(1);
+		Host.Seconds(1.1f);
+		for (int i = 0; i < 12; i++) {
+			if (i == 6) { Assert.False(rounds[0].Tomatoes1.activeSelf); Assert.True(rounds[0].Tomatoes2.activeSelf); }
+			Host.Click(Tomato(i < 6 ? rounds[0].Tomatoes1 : rounds[0].Tomatoes2, i % 6));
+			Host.Seconds(0.6f);
+		}
+		Assert.Equal("0", (string)rounds[0].TomatoText.text);
+		Host.Seconds(2);
+		Assert.True(rounds[1].gameObject.activeInHierarchy);
+		Assert.Equal(0, HiddenCollider.VertScore);
+	}
+
+	// ---- J25 ----
+	MCQ1 q1; Mcq2 q2; TF tf;
+
+	void Quiz() {
+		MainCamera();
+		var c = Obj("quiz");
+		Sound(c, 2).playOnAwake = true; Sound(c, 1); Sound(c, 1);
+		var mc = c.AddComponent<McqController>();
+		mc.firstMcq = Obj("mcq1"); mc.SecondMcq = Obj("mcq2"); mc.TFOBJ = Obj("tf");
+		q1 = mc.firstMcq.AddComponent<MCQ1>();
+		q1.popup1 = Obj("p1"); q1.popup2 = Obj("p2"); q1.explanation1 = Off("exp1"); q1.explanation1wr = Obj("exp1wr");
+		q1.CorrectAnswer = Text(mc.firstMcq);
+		Answers(mc.firstMcq, "L3", "L4", "L5", "L6");
+		q2 = mc.SecondMcq.AddComponent<Mcq2>();
+		q2.popup1 = Obj("p3"); q2.popup2 = Obj("p4"); q2.exp2 = Off("exp2"); q2.exp2wr = Obj("exp2wr");
+		q2.CorrectAnswer = Text(mc.SecondMcq);
+		Answers(mc.SecondMcq, "M2L4", "M2L2", "M2L3", "M2L5");
+		tf = mc.TFOBJ.AddComponent<TF>();
+		tf.popup1 = Obj("p5"); tf.popup2 = Obj("p6"); tf.endScreens = Obj("summary"); tf.bgSCREEN = Obj("bg");
+		tf.exp3 = Obj("exp3"); tf.exp3wr = Obj("exp3wr"); tf.tf = mc.TFOBJ;
+		tf.CorrectAnswer = Text(mc.TFOBJ);
+		Answers(mc.TFOBJ, "False", "True");
+		Host.Frame();
+	}
+
+	/// <summary>The right answer first, at x -300, the others 200 apart.</summary>
+	static void Answers(GameObject q, params string[] names) {
+		for (int i = 0; i < names.Length; i++) Tappable(names[i], i * 200 - 300, 0, 100, null, q);
+	}
+
+	static void Answer(int i) { Host.Click(212 + i * 200, 384); }
+
+	[Fact]
+	public void QuizMarksARightAnswerAMissThenRightAndAWrongTrueFalseThenShowsTheSummary() {
+		Quiz();
+		Answer(0);
+		Host.Seconds(2.1f);
+		Assert.False(q1.explanation1.activeSelf);
+		Answer(0);
+		Assert.True(McqController.yesSound.isPlaying);
+		Host.Seconds(2);
+		Assert.True(q1.explanation1.activeSelf);
+		Host.Seconds(6);
+		Assert.True(q2.gameObject.activeSelf); Assert.False(q1.gameObject.activeSelf);
+		Answer(3);
+		Assert.True(McqController.noSound.isPlaying); Assert.Equal(0.5f, marks_calc_fungy.q3);
+		Answer(0);
+		Assert.False(McqController.yesSound.isPlaying);
+		Host.Seconds(5);
+		Answer(0);
+		Host.Seconds(8);
+		Assert.True(tf.gameObject.activeSelf); Assert.False(q2.gameObject.activeSelf);
+		Answer(1);
+		Assert.Equal(0f, marks_calc_fungy.q4);
+		Host.Seconds(4);
+		Assert.True(tf.exp3wr.activeSelf); Assert.Equal(50, tf.CorrectAnswer.fontSize);
+		Host.Seconds(8);
+		Assert.True(tf.endScreens.activeSelf); Assert.False(tf.gameObject.activeSelf); Assert.False(tf.bgSCREEN.activeSelf);
+		Assert.Equal(1f, marks_calc_fungy.q2); Assert.Equal(0.5f, marks_calc_fungy.q3);
+	}
+
+	[Fact]
+	public void TwoWrongPicksLeaveNoMarkAndShowTheRightAnswer() {
+		Quiz();
+		Host.Seconds(2);
+		Answer(2);
+		Host.Seconds(5);
+		Answer(3);
+		Assert.Equal(0f, marks_calc_fungy.q2);
+		Host.Seconds(4);
+		Assert.True(q1.explanation1wr.activeSelf); Assert.Equal(Color.blue, q1.CorrectAnswer.color);
+		Host.Seconds(4);
+		Assert.True(q2.gameObject.activeSelf);
+		Answer(1);
+		Host.Seconds(5);
+		Answer(2);
+		Assert.Equal(0f, marks_calc_fungy.q3);
+		Host.Seconds(4);
+		Assert.Equal(50, q2.CorrectAnswer.fontSize);
+		Host.Seconds(4);
+		Answer(0);
+		Host.Seconds(12);
+		Assert.True(tf.endScreens.activeSelf); Assert.False(tf.exp3wr.activeSelf);
+		Assert.Equal(1f, marks_calc_fungy.q4);
+	}
 }
