@@ -77,11 +77,26 @@ public class LeanTween : MonoBehaviour {
 			if ((string)optional[i] == "delay") d.setDelay(Convert.ToSingle(optional[i + 1]));
 		return d;
 	}
-	public static LTDescr moveX(GameObject g, float to, float time) { return Position(g, time, f => new Vector3(to, f.y, f.z)); }
-	public static LTDescr moveY(GameObject g, float to, float time) { return Position(g, time, f => new Vector3(f.x, to, f.z)); }
+	public static LTDescr moveX(GameObject g, float to, float time) { return Axis(g, time, false, 0, to); }
+	public static LTDescr moveY(GameObject g, float to, float time) { return Axis(g, time, false, 1, to); }
 	public static LTDescr moveLocal(GameObject g, Vector3 to, float time) { return Local(g, time, f => to); }
-	public static LTDescr moveLocalX(GameObject g, float to, float time) { return Local(g, time, f => new Vector3(to, f.y, f.z)); }
-	public static LTDescr moveLocalY(GameObject g, float to, float time) { return Local(g, time, f => new Vector3(f.x, to, f.z)); }
+	public static LTDescr moveLocalX(GameObject g, float to, float time) { return Axis(g, time, true, 0, to); }
+	public static LTDescr moveLocalY(GameObject g, float to, float time) { return Axis(g, time, true, 1, to); }
+
+	/// <summary>One axis (0 x, 1 y) of the position, as LeanTween does: the other axes stay free, so a
+	/// moveX and a moveY on one object run together.</summary>
+	static LTDescr Axis(GameObject g, float time, bool local, int axis, float to) {
+		Func<Vector3> get = () => local ? g.transform.localPosition : g.transform.position;
+		return Add(g, time, d => {
+			float from = 0;
+			d.begin = () => { var v = get(); from = axis == 0 ? v.x : v.y; };
+			d.apply = t => {
+				var v = get(); float a = t >= 1 ? to : from + (to - from) * t;
+				if (axis == 0) v.x = a; else v.y = a;
+				if (local) g.transform.localPosition = v; else g.transform.position = v;
+			};
+		});
+	}
 	public static LTDescr scale(GameObject g, Vector3 to, float time) {
 		return Vector(g, time, () => g.transform.localScale, v => g.transform.localScale = v, f => to);
 	}
