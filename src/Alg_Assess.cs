@@ -143,7 +143,7 @@ public class Alg_Assess : MonoBehaviour {
         assess_obj[10].GetComponent<Animator>().enabled = true;
         a[1].Play();
         // Waits for the whole closing clip, then three seconds more, before moving on.
-        yield return new WaitForSeconds(a[1].GetComponent<AudioSource>().clip.length);
+        yield return new WaitForSeconds(a[1].clip.length);
         Invoke("delay", 3);
     }
     /// <summary>

@@ -73,7 +73,7 @@ public class MSCQs_processing : MonoBehaviour {
 					if (timer > 1.0f && timer < 2.0f) {
 						res [6].SetActive (true);
 
-					} else if (timer >= 3.0f && timer < 4.0f) {
+					} else if (timer >= 3.0f && timer < 4.0f && res [6].activeSelf) {
 						stars.Play ();
 							LeanTween.moveLocalY (res [5], res [5].transform.localPosition.y - 500f, 0.5f);
 						LeanTween.scale (corect_ans, new Vector3(0.4f,0.4f,0f), 0.3f);

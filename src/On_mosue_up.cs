@@ -24,6 +24,7 @@ public class On_mosue_up : MonoBehaviour {
 	private Vector3 init_pos;
 	void Start () {
 		init_pos = gameObject.transform.localPosition;
+		curent = gameObject;
 	}
 	/// <summary>
 	/// The timer advances in FixedUpdate but is read in Update, so the windows below are hit only
@@ -41,13 +42,12 @@ public class On_mosue_up : MonoBehaviour {
 		if(label_scale){
 			tweening(gameObject,GetComponent<Collider2D>().name);
 		}
-		// curent is never assigned in this class, so this call relies on it being set on the
-		// object before back turns true.
+		// curent is this label itself (set in Start), so each label undoes its own opening.
 		if(back){
 			back_tweening(curent,curent.GetComponent<Collider2D>().name);
 		}
 		// The name comes from the collider on this same object, so it is the object's own name.
-		if(gameObject.GetComponent<Collider2D>().name=="Label1_flag"&&back){
+		if(gameObject.GetComponent<Collider2D>().name=="Label1_chromo"&&back){
 			back_tweening(gameObject,GetComponent<Collider2D>().name);
 			timer_star=true;
 		     gameObject.transform.localScale=(Vector2)new Vector2(1,1);

@@ -98,6 +98,8 @@ public class algae_activity : MonoBehaviour {
                 algae_objects[1].SetActive(true);
 
             }
+            else if (hit.collider != null && hit.collider.gameObject == algae_objects[1])
+                glass_filled = true;
 
             else if (hit.collider != null && hit.collider.tag == "sun" && dialgues[2].isPlaying == false)
             {
@@ -127,7 +129,7 @@ public class algae_activity : MonoBehaviour {
         }
 
        
-        // Static flag set elsewhere when the glass is filled; it is cleared here so the move and
+        // Static flag set by the tap on the glass above; it is cleared here so the move and
         // dialogue fire once and the timer restarts from 9.0.
         if (glass_filled == true)
         {

@@ -55,6 +55,7 @@ public class oncoll : MonoBehaviour
 			} 
 			else 
 			{
+				Assessment_controller.Algae_assess_marks [1] = 1f;
 				au1 [1].Play ();
 				float m=gameObject.transform.localPosition.y;
 				LeanTween.moveLocalY (gameObject, m+135, 3f);
