@@ -206,7 +206,7 @@ public class AlgaeBacteriaTests : World {
 		Host.Seconds(10.2f);
 		Assert.True(e.activeSelf);
 		foreach (var wait in new[] { 15.2f, 15.2f, 13.2f }) { Host.Click(412, 134); Host.Seconds(wait); }
-		Assert.True(end.activeSelf); Assert.True(Assessment_controller.all_assessment_complete);
+		Assert.True(end.activeSelf); Assert.Equal(0, PlayerPrefs.GetInt("TT3", -1)); // the upload ran, offline
 		Assert.Equal(1, Al_Object_drag.score); Assert.Equal(1, Al_Object_drag.as2score);
 		Assert.Equal(new float[] { 1, 1, 1, 1, 1 }, Marks[1..]);
 		Assert.Empty(Host.errors);
