@@ -106,10 +106,9 @@ public class main_Script : MonoBehaviour
 			alarm.GetComponent<AudioSource> ().enabled = true;
 			dialogue [2].SetActive (false);
 			shocked.SetActive (true);
-			// The alarm source is enabled and disabled in the same frame, so it is on only during
-			// that frame.
-			alarm.GetComponent<AudioSource> ().enabled = false;
 			yield return new WaitForSeconds (2f);
+			// The alarm sounds while the shock shows.
+			alarm.GetComponent<AudioSource> ().enabled = false;
 			shocked.SetActive(false);
 			dialogue [3].SetActive (true);
 			yield return new WaitForSeconds (5f);

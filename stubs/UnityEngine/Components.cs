@@ -123,6 +123,7 @@ namespace UnityEngine {
 			get { return playing && clip != null && (loop || Host.audioTime - startedAt < clip.length); }
 		}
 		void OnEnable() { if (playOnAwake && clip != null) Play(); }
+		void OnDisable() { Stop(); }
 	}
 
 	public class Animator : Behaviour {

@@ -1,0 +1,246 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J30 chapter runner, J31 bacteria story, J32 beans and maze, J33 germ fight, J34 virus
+/// topic, J35 germination, J36 letter tiles.</summary>
+public class Chapter2Tests : World {
+	public Chapter2Tests() {
+		Animation_events_chap2.other_bool = Animation_events_chap2.click_bool = false;
+		Animation_events_chap2.inst_bool = Animation_events_chap2.fight_click_bool = false;
+		Animation_events_chap2.insruction_id = 0;
+		Chapter2_main.instruction_bool = false;
+		Chapter2status.topic1 = Chapter2status.topic2 = Chapter2status.topic3 = Chapter2status.topic4 = false;
+		chap2_fight.enemy_die = 0; chap2_fight.hud_sel = 4;
+		condition_script.audio_play = false;
+		Bacteria_activity.start_click = false;
+	}
+
+	static void Until(Func<bool> done) { for (int i = 0; i < 300 && !done(); i++) { Host.Frame(); Thread.Sleep(10); } }
+
+	static Sprite[] Sprites(int n) {
+		var s = new Sprite[n];
+		for (int i = 0; i < n; i++) s[i] = new Sprite();
+		return s;
+	}
+
+	static GameObject Off(GameObject g) { g.SetActive(false); return g; }
+
+	/// <summary>Chapter2status, the event receiver and Chapter2_main with `count` scene prefabs, each
+	/// holding a click_button at screen (512, 84).</summary>
+	Chapter2_main Runner(int saved, int count, out GameObject events) {
+		MainCamera();
+		if (saved > 0) PlayerPrefs.SetInt("ch2_curent_topic", saved);
+		Obj("status").AddComponent<Chapter2status>();
+		events = Obj("events");
+		events.AddComponent<Animation_events_chap2>();
+		var m = Obj("chapter").AddComponent<Chapter2_main>();
+		m.chapter = "2";
+		m.scenes = new GameObject[count];
+		for (int i = 0; i < count; i++) {
+			m.scenes[i] = Host.Prefab(Obj("scene" + i));
+			Tappable("next", 0, -300, 50, "click_button", m.scenes[i]);
+		}
+		m.instruction_text = Obj("instruction");
+		Obj("text", m.instruction_text).AddComponent<TextMesh>();
+		m.instruction = new[] { "tap the beans", "tap the screen" };
+		m.objects = new[] { Off(Obj("hand")) };
+		return m;
+	}
+
+	// ---- J30 chapter runner ----
+
+	[Fact]
+	public void RunnerStartsAtTheSavedSceneAndMovesOnATapOnceTapsAreOpen() {
+		var m = Runner(1, 4, out var events);
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("scene1(Clone)"));
+		Host.Click(512, 84);
+		Assert.Null(GameObject.Find("scene1(Clone)"));
+		Assert.NotNull(GameObject.Find("scene2(Clone)"));
+		Host.Click(512, 84);
+		Assert.Equal(2, m.current_scene);
+		events.SendMessage("click_event");
+		Host.Click(512, 84);
+		Assert.NotNull(GameObject.Find("scene3(Clone)"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void InstructionShowsItsTextAndAScreenTapShowsTheSceneActiveParts() {
+		var m = Runner(0, 2, out _);
+		Tappable("screen", 0, 0, 100, "screen", m.scenes[0]);
+		Off(Obj("active_arrow", m.scenes[0]));
+		Off(Obj("label", m.scenes[0]));
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("scene0(Clone)"));
+		Animation_events_chap2.insruction_id = 1;
+		Animation_events_chap2.inst_bool = true;
+		Host.Frame();
+		Assert.True(m.instruction_text.activeSelf);
+		Assert.Equal("tap the screen", m.instruction_text.transform.GetChild(0).GetComponent<TextMesh>().text);
+		Host.Click(512, 384);
+		Assert.False(m.instruction_text.activeSelf);
+		Assert.True(m.objects[0].activeSelf);
+		Assert.NotNull(GameObject.Find("active_arrow"));
+		Assert.Null(GameObject.Find("label"));
+		Host.Click(512, 84);
+		Assert.Equal(0, m.current_scene);
+	}
+
+	[Fact]
+	public void EachPlayerChoiceStoresThePlayerAndOpensItsOwnSceneThenTheSharedOne() {
+		foreach (var (bot, player, own) in new[] { ("Manibot", "mani", 1), ("Manobot", "mano", 2) }) {
+			Host.Reset();
+			var m = Runner(0, 4, out var events);
+			Tappable(bot, 200, 0, 50, null, m.scenes[0]);
+			Host.Frame();
+			m.objects[0].SetActive(true);
+			Host.Click(712, 384);
+			Assert.Equal(player, PlayerPrefs.GetString("player"));
+			Assert.NotNull(GameObject.Find("scene" + own + "(Clone)"));
+			Assert.False(m.objects[0].activeSelf);
+			events.SendMessage("click_event");
+			Host.Click(512, 84);
+			Assert.NotNull(GameObject.Find("scene3(Clone)"));
+		}
+	}
+
+	[Fact]
+	public void ARaisedTopicFlagIsKeptOfflineAndReachesTheServerOnline() {
+		Obj("status").AddComponent<Chapter2status>();
+		PlayerPrefs.SetString("username", "asha");
+		Host.Frame();
+		Chapter2status.topic2 = true;
+		Until(() => PlayerPrefs.GetInt("ch2_current_level_name") == 2);
+		Assert.Equal(0, PlayerPrefs.GetInt("ch2_current_level_upload"));
+		Assert.Equal(1, PlayerPrefs.GetInt("offline_level"));
+		var server = Online();
+		Chapter2status.topic3 = true;
+		Until(() => PlayerPrefs.GetInt("ch2_current_level_upload") == 1);
+		Assert.Equal(3, server.progress[("asha", "T1")]);
+		Assert.False(Chapter2status.topic3);
+	}
+
+	[Fact]
+	public void AssessmentIntroSwapsItsScreenAfterNineteenSeconds() {
+		var a = Obj("assess").AddComponent<Chp2_assesment>();
+		a.screen_name = new[] { Off(Obj("intro")), Off(Obj("questions")) };
+		Host.Seconds(18.9f);
+		Assert.True(a.screen_name[0].activeSelf);
+		Host.Seconds(0.2f);
+		Assert.False(a.screen_name[0].activeSelf);
+		Assert.True(a.screen_name[1].activeSelf);
+	}
+
+	// ---- J31 bacteria story ----
+
+	[Fact]
+	public void BacteriaStoryRunsDialoguesTapsAlarmAndTheHelpMessage() {
+		MainCamera();
+		var s = Obj("story").AddComponent<main_Script>();
+		s.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(100, 100);
+		s.dialogue = Objs("d0", "d1", "d2", "d3", "d4", "d5", "d6");
+		foreach (var d in s.dialogue) d.SetActive(false);
+		s.scene = new[] { Off(Obj("activity")) };
+		Tappable("Done_next", 300, 0, 50, null, s.scene[0]);
+		s.playPause = Obj("playpause");
+		s.shocked = Off(Obj("shocked"));
+		s.help_us_msg = Off(Obj("help"));
+		s.alarm = Obj("alarm");
+		var alarm = Sound(s.alarm, 10);
+		alarm.playOnAwake = true; alarm.enabled = false;
+		s.red_light_anim = Objs("red0", "red1");
+		foreach (var r in s.red_light_anim) r.AddComponent<Animator>().enabled = false;
+		Host.Seconds(60);
+		Host.Click(512, 384);
+		Assert.False(s.scene[0].activeSelf);
+		Assert.True(s.dialogue[1].activeSelf);
+		Host.Seconds(53.1f);
+		Host.Click(512, 384);
+		Assert.True(s.scene[0].activeSelf);
+		Assert.False(s.playPause.activeSelf);
+		Host.Seconds(2.1f);
+		Assert.True(Bacteria_activity.start_click);
+		Host.Click(812, 384);
+		Assert.False(s.scene[0].activeSelf);
+		Assert.True(s.dialogue[2].activeSelf);
+		Host.Seconds(34.1f);
+		Assert.True(alarm.isPlaying);
+		Assert.True(s.shocked.activeSelf);
+		Assert.True(s.red_light_anim[1].GetComponent<Animator>().enabled);
+		Host.Seconds(2);
+		Assert.False(alarm.isPlaying);
+		Assert.True(s.dialogue[3].activeSelf);
+		Host.Seconds(9);
+		Assert.True(s.dialogue[4].activeSelf);
+		Host.Click(512, 384);
+		Assert.True(s.dialogue[5].activeSelf);
+		Host.Seconds(84.1f);
+		Assert.True(s.dialogue[6].activeSelf);
+		Assert.True(s.help_us_msg.activeSelf);
+		Assert.False(s.red_light_anim[0].GetComponent<Animator>().enabled);
+		Assert.Empty(Host.errors);
+	}
+
+	// ---- J32 beans and maze ----
+
+	[Fact]
+	public void BeansTapSwapsTheBeansAndMovesTheChapterOn() {
+		var m = Runner(0, 2, out _);
+		var beans = Obj("beans step").AddComponent<Beans>();
+		beans.objectss = new[] { Obj("closed"), Off(Obj("open")) };
+		Tappable("beans", -200, 0);
+		Host.Frame(); Host.Frame();
+		Assert.Equal("tap the beans", m.instruction_text.transform.GetChild(0).GetComponent<TextMesh>().text);
+		Assert.True(m.instruction_text.activeSelf);
+		Host.Click(312, 384);
+		Host.Frame();
+		Assert.True(beans.objectss[1].activeSelf);
+		Assert.False(beans.objectss[0].activeSelf);
+		Assert.NotNull(GameObject.Find("scene1(Clone)"));
+		Assert.False(m.instruction_text.activeSelf);
+	}
+
+	Maze_Anim Maze(int state, int track, int cross, int tick) {
+		PlayerPrefs.SetInt("state_maze", state); PlayerPrefs.SetInt("track", track);
+		PlayerPrefs.SetInt("cross", cross); PlayerPrefs.SetInt("tick", tick);
+		var maze = Obj("maze").AddComponent<Maze_Anim>();
+		maze.red_track = Objs("t0", "t1", "t2");
+		foreach (var t in maze.red_track) { Off(Obj("a", t)); Off(Obj("b", t)); }
+		maze.red_cross = new[] { Off(Obj("x0")), Off(Obj("x1")) };
+		maze.green_tick = new[] { Off(Obj("v0")), Off(Obj("v1")) };
+		Host.Frame();
+		return maze;
+	}
+
+	static bool Drawn(GameObject track, int child) { return track.transform.GetChild(child).gameObject.activeSelf; }
+
+	[Fact]
+	public void MazeDrawsTheEarnedTracksAndTickThenTheNewTrackAndMovesOn() {
+		var maze = Maze(1, 2, 1, 0);
+		Assert.True(Drawn(maze.red_track[0], 1) && Drawn(maze.red_track[1], 0));
+		Assert.False(Drawn(maze.red_track[2], 0));
+		Assert.True(maze.red_cross[0].activeSelf);
+		Assert.False(maze.red_cross[1].activeSelf);
+		Assert.True(maze.green_tick[0].activeSelf);
+		Host.Seconds(2.1f);
+		Assert.True(Drawn(maze.red_track[2], 1));
+		Assert.False(Animation_events_chap2.other_bool);
+		Host.Seconds(1);
+		Assert.True(Animation_events_chap2.other_bool);
+	}
+
+	[Fact]
+	public void MazeAfterALossShowsTheNewCrossAndMovesOnOnlyAfterTheTrackIsDrawn() {
+		var maze = Maze(0, 0, 1, 0);
+		Assert.True(maze.red_cross[0].activeSelf && maze.red_cross[1].activeSelf);
+		Assert.False(maze.green_tick[0].activeSelf);
+		Host.Seconds(5.9f);
+		Assert.True(Drawn(maze.red_track[0], 1));
+		Assert.False(Animation_events_chap2.other_bool);
+		Host.Seconds(0.2f);
+		Assert.True(Animation_events_chap2.other_bool);
+	}
+}
