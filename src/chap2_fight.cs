@@ -73,14 +73,14 @@ public class chap2_fight : MonoBehaviour {
 			if(scene_name =="scene9" ){
 			
 			Invoke("finish",2);
-			enemy_count=-1;
+			enemy_die=-1;
 			}else if(scene_name =="scene14"){
 				
 				foreach(GameObject hund in  HUDs){
 					hund.SetActive(false);
 				}
 				Invoke("finish",2);
-				enemy_count=-1;
+				enemy_die=-1;
 				happy_back.SetActive(true);
 
 			}else if((scene_name =="scene10") || (scene_name =="scene19" || scene_name =="scene16"||scene_name =="scene14a" )){
@@ -89,7 +89,7 @@ public class chap2_fight : MonoBehaviour {
 				}
 				happy_back.SetActive(true);
 				Invoke("delay2",2);
-				enemy_count=-1;
+				enemy_die=-1;
 			}
 
 		}
@@ -224,7 +224,7 @@ public class chap2_fight : MonoBehaviour {
 			HUDs[selection].GetComponent<SpriteRenderer>().sprite=selection_sprties_active[selection];
 			for(int i=0;i<HUDs.Length;i++)
 			{
-				if(i!=selection && scene_name =="scene10" || scene_name == "virus")
+				if(i!=selection && (scene_name =="scene10" || scene_name == "virus"))
 				{
 					HUDs[i].GetComponent<SpriteRenderer>().sprite=selection_sprties_Inactive[i];
 				}else if(scene_name =="scene14")

@@ -243,4 +243,131 @@ public class Chapter2Tests : World {
 		Host.Seconds(0.2f);
 		Assert.True(Animation_events_chap2.other_bool);
 	}
+
+	// ---- J33 germ fight ----
+
+	/// <summary>A fight with its enemies at screen (312 + 200 i, 484), a bullet prefab and four HUDs.</summary>
+	chap2_fight Fight(string scene, int enemies, string enemyTag = "bad") {
+		if (Camera.main == null) MainCamera();
+		var f = Obj("fight").AddComponent<chap2_fight>();
+		f.scene_name = scene;
+		f.player = Obj("player");
+		f.player.AddComponent<SpriteRenderer>();
+		f.player_sprit = Sprites(3);
+		Obj("shooter", f.gameObject).AddComponent<SpriteRenderer>();
+		var b = Host.Prefab(Obj("bullet", null, -400, -300));
+		b.AddComponent<SpriteRenderer>();
+		var col = b.AddComponent<BoxCollider2D>();
+		col.isTrigger = true; col.size = new Vector2(20, 20);
+		b.AddComponent<Rigidbody2D>();
+		var bl = b.AddComponent<bullet>();
+		bl.code = scene; bl.explosion = Host.Prefab(Obj("boom"));
+		f.bullets = b;
+		f.enemy = new GameObject[enemies];
+		f.Spawnpoints = new Transform[enemies];
+		for (int i = 0; i < enemies; i++) {
+			f.enemy[i] = Host.Prefab(Tappable(enemyTag == "bad" ? "germ" : "virus_red", -200 + 200 * i, 100, 60, enemyTag));
+			f.enemy[i].AddComponent<SpriteRenderer>();
+			f.Spawnpoints[i] = Obj("spawn", null, -200 + 200 * i, 100).transform;
+		}
+		f.HUDs = Objs("hud0", "hud1", "hud2", "hud3");
+		foreach (var h in f.HUDs) h.AddComponent<SpriteRenderer>();
+		f.bullet_sprites = Sprites(4);
+		f.selection_sprties_active = Sprites(5);
+		f.selection_sprties_Inactive = Sprites(5);
+		f.happy_back = Off(Obj("happy"));
+		f.dialogue2 = Off(Obj("dialogue2"));
+		Sound(Obj("dialogue", f.dialogue2), 2);
+		return f;
+	}
+
+	[Fact]
+	public void FightOpensOnItsEventTwoHitsKillEachGermThenMazeKeysAndTheChapterMovesOnOnce() {
+		var m = Runner(0, 3, out var events);
+		var f = Fight("scene10", 2);
+		Host.Frame();
+		var germ = GameObject.Find("germ(Clone)");
+		Host.Click(312, 484);
+		Assert.Null(GameObject.Find("bullet(Clone)"));
+		events.SendMessage("fight_event");
+		Host.Click(312, 484); Host.Frame();
+		Assert.Equal(0.4f, germ.GetComponent<SpriteRenderer>().color.r, 3);
+		Host.Click(312, 484); Host.Seconds(0.3f);
+		Assert.True(germ == null);
+		Assert.Equal(1, chap2_fight.enemy_die);
+		Host.Click(512, 484); Host.Frame();
+		Host.Click(512, 484); Host.Frame();
+		Assert.True(f.happy_back.activeSelf);
+		Assert.False(f.HUDs[0].activeSelf);
+		Host.Seconds(2.1f);
+		Assert.True(f.dialogue2.activeSelf);
+		Host.Seconds(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("track"));
+		Assert.Equal(0, PlayerPrefs.GetInt("state_maze"));
+		Assert.Equal(0, m.current_scene);
+		Host.Seconds(3.1f);
+		Assert.Equal(1, m.current_scene);
+		Host.Seconds(10);
+		Assert.Equal(1, m.current_scene);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Scene9BulletFliesToTheGermAndOneHitKillsThenThePlayerLeaves() {
+		var f = Fight("scene9", 2);
+		var events = Obj("events");
+		events.AddComponent<Animation_events_chap2>();
+		Host.Frame();
+		events.SendMessage("fight_event");
+		Host.Click(312, 484); Host.Seconds(0.8f);
+		Assert.Equal(0, GameObject.Find("germ(Clone)").transform.position.x);
+		Host.Click(512, 484); Host.Seconds(0.8f);
+		Assert.Equal(-1, chap2_fight.enemy_die);
+		Host.Seconds(2);
+		Assert.Equal(-1, PlayerPrefs.GetInt("state_maze"));
+		Assert.Same(f.player_sprit[2], f.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite);
+		Host.Seconds(3.1f);
+		Assert.True(Animation_events_chap2.other_bool);
+	}
+
+	[Fact]
+	public void ChoosingAWeaponMarksOnlyItsHudAndLoadsItsBullet() {
+		var f = Fight("scene10", 1);
+		string[] tags = { "soap", "medicine", "toothpaste", "fruit" };
+		for (int i = 0; i < 4; i++) Tappable(tags[i], -300 + 200 * i, -200, 50, tags[i]);
+		Obj("events").AddComponent<Animation_events_chap2>().SendMessage("fight_event");
+		Host.Frame();
+		Assert.Same(f.selection_sprties_active[0], f.HUDs[0].GetComponent<SpriteRenderer>().sprite);
+		Host.Click(412, 184); Host.Frame();
+		Assert.Same(f.selection_sprties_active[1], f.HUDs[1].GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(f.selection_sprties_Inactive[0], f.HUDs[0].GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(f.bullet_sprites[1], f.bullets.GetComponent<SpriteRenderer>().sprite);
+	}
+
+	// ---- J34 virus topic ----
+
+	[Fact]
+	public void VirusFightHidesEachChosenHudOnAHitAndClosesAtZero() {
+		MainCamera();
+		var scene = Obj("virus scene");
+		var close = scene.AddComponent<scene2_scriptv>();
+		close.next_scene = Off(Obj("next"));
+		var f = Fight("virus", 1, "virus");
+		string[] tags = { "soap", "medicine", "toothpaste", "fruit" };
+		for (int i = 0; i < 4; i++) Tappable(tags[i], -300 + 200 * i, -200, 50, tags[i]);
+		Obj("events").AddComponent<Animation_events_chap2>().SendMessage("fight_event");
+		Host.Frame();
+		Assert.Same(f.selection_sprties_active[0], f.HUDs[0].GetComponent<SpriteRenderer>().sprite);
+		Host.Click(312, 484);
+		Host.Click(312, 484);
+		Assert.False(f.HUDs[0].activeSelf);
+		Assert.Equal(3, chap2_fight.hud_sel);
+		for (int i = 1; i < 4; i++) { Host.Click(212 + 200 * i, 184); Host.Click(312, 484); }
+		Assert.Equal(0, chap2_fight.hud_sel);
+		Assert.NotNull(GameObject.Find("virus_red(Clone)"));
+		Host.Seconds(3.1f);
+		Assert.Null(GameObject.Find("virus_red(Clone)"));
+		Assert.False(scene.activeSelf);
+		Assert.True(close.next_scene.activeSelf);
+	}
 }
