@@ -370,4 +370,76 @@ public class Chapter2Tests : World {
 		Assert.False(scene.activeSelf);
 		Assert.True(close.next_scene.activeSelf);
 	}
+
+	[Fact]
+	public void FiveItemsDroppedOnManiPlayTheirDialoguesAndSpritesAndTheLastMovesOn() {
+		hideMasterFungiDrag.activateClick = true;
+		MainCamera(-500, 0);
+		var item = Tappable("item", -873, 12, 40);
+		item.AddComponent<SpriteRenderer>();
+		item.AddComponent<Rigidbody2D>();
+		item.AddComponent<Drag2>();
+		var zone = Tappable("zone", -500, 0, 100);
+		zone.GetComponent<BoxCollider2D>().isTrigger = true;
+		var d = zone.AddComponent<dragndrop_virus>();
+		d.shoot_items = item;
+		d.mani = Obj("mani");
+		d.mani.AddComponent<SpriteRenderer>();
+		d.instruction = Obj("instruction");
+		d.mani_sprite = Sprites(4);
+		d.items_sprite = Sprites(6);
+		d.dialogues = Obj("dialogues");
+		foreach (var n in new[] { "Dialogue39", "Dialogue40" }) Sound(Off(Obj(n, d.dialogues)), 1);
+		Sound(Obj("voice", Off(Obj("Dialogue41", d.dialogues))), 1);
+		Host.Frame();
+		Host.Drag(139, 396, 512, 384);
+		Host.Click(900, 700);
+		Host.Seconds(2.1f);
+		Assert.Same(d.mani_sprite[0], d.mani.GetComponent<SpriteRenderer>().sprite);
+		Assert.True(d.dialogues.transform.Find("Dialogue40").gameObject.activeSelf);
+		Host.Seconds(2);
+		Assert.Equal(-873, item.transform.position.x);
+		Assert.Same(d.items_sprite[1], item.GetComponent<SpriteRenderer>().sprite);
+		Host.Drag(139, 396, 512, 384);
+		Host.Seconds(2.1f);
+		Assert.True(d.dialogues.transform.Find("Dialogue39").gameObject.activeSelf);
+		Assert.Same(d.mani_sprite[1], d.mani.GetComponent<SpriteRenderer>().sprite);
+		for (int n = 3; n <= 5; n++) { Host.Seconds(2); Host.Drag(139, 396, 512, 384); Host.Seconds(2.1f); }
+		Host.Seconds(1.5f);
+		Assert.False(d.mani.activeSelf);
+		Assert.False(d.instruction.activeSelf);
+		Assert.False(Animation_events_chap2.other_bool);
+		Host.Seconds(2);
+		Assert.True(Animation_events_chap2.other_bool);
+		Assert.Empty(Host.errors);
+		hideMasterFungiDrag.activateClick = false;
+	}
+
+	[Fact]
+	public void VirusCutSceneSwapsFiguresThenPlaysFourDialoguesAndShowsTheInstruction() {
+		var v = Obj("cut").AddComponent<scene3_scriptv>();
+		v.figures = Objs("f0", "f1", "f2", "f3", "f4", "f5");
+		for (int i = 1; i < 5; i++) v.figures[i].SetActive(false);
+		v.figures[1].AddComponent<SpriteRenderer>();
+		v.virus_sprite = Sprites(3);
+		v.instruction = Off(Obj("instruction"));
+		v.dialogues = Obj("dialogues");
+		foreach (var n in new[] { "Dialogue36", "Dialogue37", "Dialogue37_1", "Dialogue38" }) Sound(Obj("voice", Off(Obj(n, v.dialogues))), 1);
+		Host.Seconds(3.1f);
+		Assert.True(v.figures[1].activeSelf);
+		Assert.False(v.figures[0].activeSelf);
+		Host.Seconds(6);
+		Assert.Same(v.virus_sprite[2], v.figures[1].GetComponent<SpriteRenderer>().sprite);
+		Host.Seconds(3);
+		Assert.True(v.figures[3].activeSelf);
+		Assert.False(v.figures[5].activeSelf);
+		Assert.True(v.dialogues.transform.Find("Dialogue36").gameObject.activeSelf);
+		Host.Seconds(6);
+		Assert.True(v.dialogues.transform.Find("Dialogue38").gameObject.activeSelf);
+		Assert.False(v.instruction.activeSelf);
+		Host.Seconds(2);
+		Assert.True(v.instruction.activeSelf);
+		Assert.True(v.figures[4].activeSelf);
+		Assert.False(v.dialogues.transform.Find("Dialogue38").gameObject.activeSelf);
+	}
 }
