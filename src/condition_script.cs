@@ -60,6 +60,7 @@ public class condition_script : MonoBehaviour {
 				objects[1].SetActive(true);
 				dialogue17.GetComponent<AudioSource>().Play();
 				bean_check = true;
+				audio_play = true;
 			}
 
 			if (hitInfo.collider != null && hitInfo.collider.tag == "maizeseed" && !dialogue16.isPlaying)
@@ -70,6 +71,7 @@ public class condition_script : MonoBehaviour {
 				objects[2].SetActive(true);
 				dialogue17.GetComponent<AudioSource>().Play();
 				maize_check = true;
+				audio_play = true;
 			}
 
 
@@ -90,8 +92,8 @@ public class condition_script : MonoBehaviour {
 			}
 		}
 		
-		// audio_play is static and set elsewhere. Once dialogue18 ends, the chosen seed's collider
-		// is enabled and the flag is consumed.
+		// audio_play is raised when a seed is chosen. Once dialogue18 ends, the chosen seed's
+		// collider is enabled and the flag is consumed.
 		if (!dialogue18.isPlaying && audio_play && bean_check)
 		{
 			bean.GetComponent<Collider2D>().enabled = true;

@@ -442,4 +442,105 @@ public class Chapter2Tests : World {
 		Assert.True(v.figures[4].activeSelf);
 		Assert.False(v.dialogues.transform.Find("Dialogue38").gameObject.activeSelf);
 	}
+
+	// ---- J35 germination ----
+
+	/// <summary>Seed activity: "sure" at screen (512, 184), bean seed (312, 384), maize seed (712, 384),
+	/// water, sun and air at (212|512|812, 584); dialogue16 plays for 5 s.</summary>
+	condition_script Seeds() {
+		MainCamera();
+		var c = Obj("seeds").AddComponent<condition_script>();
+		Obj("c0", c.gameObject); Obj("c1", c.gameObject);
+		var voices = Obj("voices", c.gameObject);
+		voices.AddComponent<AudioSource>().clip = Clip(5);
+		for (int i = 0; i < 12; i++) Obj("v" + i, voices).AddComponent<AudioSource>();
+		c.scenes = new[] { Obj("ask"), Off(Obj("activity")) };
+		Tappable("sure", 0, -200, 50, "sure", c.scenes[0]);
+		c.objects = new[] { Off(Obj("conditions")), Off(Obj("bean pot")), Off(Obj("maize pot")),
+			Tappable("bean seed", -200, 0, 50, "beanseed"), Tappable("maize seed", 200, 0, 50, "maizeseed") };
+		Tappable("drop", 0, 0, 10, null, c.objects[0]).GetComponent<Collider2D>().enabled = false;
+		c.bean = Tappable("bean", -400, -300); c.maize = Tappable("maize", 400, -300);
+		c.bean.GetComponent<Collider2D>().enabled = c.maize.GetComponent<Collider2D>().enabled = false;
+		c.seed_bean = Obj("seed bean"); c.seed_maize = Obj("seed maize");
+		c.water_obj = Tappable("water", -300, 200, 50, "water");
+		c.sun_obj = Tappable("sun", 0, 200, 50, "sun");
+		c.air_obj = Tappable("air", 300, 200, 50, "air");
+		c.anim_off = Obj("idle");
+		c.anim_off.AddComponent<Animator>();
+		c.water_anim = Off(Obj("rain")); c.sun_anim = Off(Obj("shine")); c.air_anim = Off(Obj("wind"));
+		c.bean_anim = Off(Obj("bean grows")); c.maize_anim = Off(Obj("maize grows"));
+		c.dialogue17 = Obj("dialogue17");
+		Sound(c.dialogue17, 3);
+		Host.Frame();
+		Host.Click(512, 184);
+		return c;
+	}
+
+	[Fact]
+	public void ChosenBeanOpensAfterDialogue16AndGrowsWithWaterSunAndAir() {
+		var c = Seeds();
+		Assert.True(c.scenes[1].activeSelf);
+		Host.Click(312, 384);
+		Assert.True(c.objects[3].activeSelf);
+		Host.Seconds(5);
+		Host.Click(312, 384);
+		Assert.False(c.objects[3].activeSelf || c.objects[4].activeSelf);
+		Assert.True(c.objects[0].activeSelf && c.objects[1].activeSelf);
+		Assert.True(c.dialogue17.GetComponent<AudioSource>().isPlaying);
+		Host.Frame();
+		Assert.True(c.bean.GetComponent<Collider2D>().enabled);
+		Assert.False(c.maize.GetComponent<Collider2D>().enabled);
+		Host.Click(212, 584);
+		Assert.True(c.water_anim.activeSelf);
+		Assert.False(c.water_obj.GetComponent<Collider2D>().enabled);
+		Assert.False(c.anim_off.GetComponent<Animator>().enabled);
+		Host.Click(512, 584);
+		Assert.False(c.bean_anim.activeSelf);
+		Host.Click(812, 584);
+		Assert.True(c.bean_anim.activeSelf);
+		Assert.False(c.seed_bean.activeSelf);
+		Assert.False(c.maize_anim.activeSelf);
+		Host.Seconds(10);
+		Assert.True(c.objects[0].transform.GetChild(0).GetComponent<Collider2D>().enabled);
+	}
+
+	[Fact]
+	public void ChosenMaizeOpensAndGrowsAndItsLastDialogueEventHidesIt() {
+		var c = Seeds();
+		Host.Seconds(5);
+		Host.Click(712, 384);
+		Assert.True(c.objects[2].activeSelf);
+		Host.Frame();
+		Assert.True(c.maize.GetComponent<Collider2D>().enabled);
+		Assert.False(c.bean.GetComponent<Collider2D>().enabled);
+		foreach (var x in new[] { 212, 512, 812 }) Host.Click(x, 584);
+		Assert.True(c.maize_anim.activeSelf);
+		Assert.False(c.seed_maize.activeSelf);
+		Assert.True(c.seed_bean.activeSelf);
+		c.gameObject.SendMessage("last_dialogue");
+		Assert.False(c.maize_anim.activeSelf);
+	}
+
+	[Fact]
+	public void SeedVideosAreAskedInOrderAndMoveTheChapterOnThenTheLastDialogueShows() {
+		Obj("bean video").AddComponent<ch3vid>().seed = "bean";
+		Host.Seconds(5.2f);
+		Assert.Equal(new[] { "Movie The-Seed-Germination-Process.mp4", "Movie Epigeal-germination-climbing-bean-time-lapse.mp4" }, Host.requests);
+		Assert.False(Animation_events_chap2.other_bool);
+		Host.Seconds(0.4f);
+		Assert.True(Animation_events_chap2.other_bool);
+		Host.Reset();
+		Animation_events_chap2.other_bool = false;
+		Obj("maize video").AddComponent<ch3vid>().seed = "maze";
+		Host.Seconds(1.1f);
+		Assert.Equal(new[] { "Movie mazea.mp4", "Movie mazeb.mp4" }, Host.requests);
+		Host.Seconds(0.7f);
+		Assert.True(Animation_events_chap2.other_bool);
+		var f = Obj("end").AddComponent<finish>();
+		f.objects = Objs("a", "b", "c", "d", "e", "f");
+		f.dialogue20 = Off(Obj("dialogue20"));
+		f.gameObject.SendMessage("last_dialogue");
+		Assert.True(f.dialogue20.activeSelf);
+		foreach (var o in f.objects) Assert.False(o.activeSelf);
+	}
 }
