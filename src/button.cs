@@ -246,8 +246,8 @@ public class Button : MonoBehaviour {
 						screen_state = 1;
 						ins_text.SetActive (true);
 				} else {
-						// When all taps for the story are done, anim_cout is reset to 2 so the
-						// tile can be replayed, if the story holds any tappable object.
+						// When all taps for the story are done, anim_cout is reset to the
+						// story's own count of tappable objects so the tile can be replayed.
 						if (anim_cout [tile_number] == 0) {
 								// Tiles 4 and 7 play a final clip with extra waits of 20 s and 11
 								// s before closing.
@@ -260,7 +260,7 @@ public class Button : MonoBehaviour {
 										Transform[] t1 = test_anim.transform.GetComponentsInChildren<Transform> ();
 										foreach (Transform t in t1) {
 												if (t.gameObject.name == "hen" || t.gameObject.name == "leave" || t.gameObject.name == "Baby" || t.gameObject.name == "Sunflower" || t.gameObject.name == "cat" || t.gameObject.name == "Stimuls") {
-														anim_cout [tile_number] = 2;
+														anim_cout [tile_number] ++;
 												}
 										}
 								} else if (tile_number == 7) {
@@ -272,7 +272,7 @@ public class Button : MonoBehaviour {
 										Transform[] t1 = test_anim.transform.GetComponentsInChildren<Transform> ();
 										foreach (Transform t in t1) {
 												if (t.gameObject.name == "hen" || t.gameObject.name == "leave" || t.gameObject.name == "Baby" || t.gameObject.name == "Sunflower" || t.gameObject.name == "cat" || t.gameObject.name == "Stimuls") {
-														anim_cout [tile_number] = 2;
+														anim_cout [tile_number] ++;
 												}
 										}
 								} else {
@@ -281,7 +281,7 @@ public class Button : MonoBehaviour {
 										Transform[] t1 = test_anim.transform.GetComponentsInChildren<Transform> ();
 										foreach (Transform t in t1) {
 												if (t.gameObject.name == "hen" || t.gameObject.name == "leave" || t.gameObject.name == "Baby" || t.gameObject.name == "Sunflower" || t.gameObject.name == "cat" || t.gameObject.name == "Stimuls") {
-														anim_cout [tile_number] = 2;
+														anim_cout [tile_number] ++;
 												}
 										}
 								}

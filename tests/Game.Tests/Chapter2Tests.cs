@@ -543,4 +543,83 @@ public class Chapter2Tests : World {
 		Assert.True(f.dialogue20.activeSelf);
 		foreach (var o in f.objects) Assert.False(o.activeSelf);
 	}
+
+	// ---- J36 letter tiles ----
+
+	/// <summary>Tiles at screen (162 + 100 i, 84), tile "m"'s story holds one "cat" at the centre;
+	/// returns after the first intro screen (35 s).</summary>
+	Button Tiles() {
+		MainCamera();
+		var b = Obj("tiles").AddComponent<Button>();
+		string[] n = { "m", "r1", "s", "b", "r", "e", "n", "g" };
+		b.tile = new GameObject[8]; b.tile_Text1 = new GameObject[8]; b.animation = new GameObject[8];
+		for (int i = 0; i < 8; i++) {
+			b.tile[i] = Tappable(n[i], -350 + 100 * i, -300, 60);
+			b.tile[i].GetComponent<Collider2D>().enabled = false;
+			b.tile[i].AddComponent<SpriteRenderer>();
+			Sound(b.tile[i], 1);
+			b.tile_Text1[i] = Obj("text");
+			b.animation[i] = Host.Prefab(Obj("story" + i));
+			Sound(b.animation[i], 1);
+			for (int k = 0; k < 3; k++) Off(Obj("part", b.animation[i]));
+		}
+		var cat = Tappable("cat", 0, 0, 50, null, b.animation[0]);
+		cat.AddComponent<Animator>().enabled = false;
+		Obj("particle", cat);
+		b.anim_cout = new int[8];
+		b.anim_cout[0] = 1;
+		b.first_time = new bool[8];
+		b.leaves = new[] { Obj("leaves").AddComponent<ParticleSystem>() };
+		b.screens = new[] { Obj("intro"), Off(Obj("intro2")), Off(Obj("end")), Obj("next screen"), Off(Obj("all played")) };
+		b.dailogues = Obj("voices");
+		b.ins_text = Off(Obj("ins"));
+		b.cur_act = Obj("activity");
+		b.assessm = Off(Obj("assessment"));
+		Tappable("Next", 400, 300); Tappable("Next_asses", 400, 200);
+		Host.Seconds(35.1f);
+		return b;
+	}
+
+	[Fact]
+	public void TileStoriesGreyTheirTilesAndAllEightOpenTheEndScreens() {
+		var b = Tiles();
+		Assert.True(b.screens[1].activeSelf);
+		Assert.False(b.screens[0].activeSelf);
+		Host.Seconds(103);
+		Assert.True(b.ins_text.activeSelf);
+		Assert.False(b.dailogues.activeSelf);
+		Host.Click(162, 84);
+		Assert.False(b.ins_text.activeSelf);
+		Host.Seconds(2.1f);
+		var cat = GameObject.Find("cat");
+		Host.Click(512, 384);
+		Assert.True(cat.GetComponent<Animator>().enabled);
+		Host.Seconds(7.1f);
+		Assert.True(cat == null);
+		Assert.Equal(0.8f, b.tile[0].GetComponent<SpriteRenderer>().color.r, 3);
+		Assert.True(b.ins_text.activeSelf && b.tile[1].GetComponent<Collider2D>().enabled);
+		for (int i = 1; i < 8; i++) { Assert.False(b.screens[4].activeSelf); Host.Click(162 + 100 * i, 84); Host.Seconds(50); }
+		Assert.True(b.screens[4].activeSelf);
+		Assert.Equal(0.8f, b.tile[7].GetComponent<SpriteRenderer>().color.r, 3);
+		Host.Click(912, 684);
+		Assert.True(b.screens[2].activeSelf);
+		Assert.False(b.screens[3].activeSelf);
+		Host.Click(912, 584);
+		Assert.True(b.assessm.activeSelf);
+		Assert.False(b.cur_act.activeSelf);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AReplayedStoryNeedsOnlyItsOwnTapsAndCountsOnce() {
+		var b = Tiles();
+		Host.Seconds(103);
+		for (int round = 0; round < 2; round++) {
+			Host.Click(162, 84); Host.Seconds(2.1f);
+			Host.Click(512, 384); Host.Seconds(7.1f);
+			Assert.Equal(1, b.anim_cout[0]);
+			Assert.Null(GameObject.Find("story0(Clone)"));
+		}
+		Assert.Equal(1, b.click_counter);
+	}
 }
