@@ -192,8 +192,8 @@ public class InsectCol : MonoBehaviour {
 
     void finsh_screen()
     {
-        next.SetActive(true);
-        current.SetActive(false);
+        // post_score_inv sends the marks, then moves to the next screen.
+        StartCoroutine(post_score_inv());
     }
 
     IEnumerator post_score_inv()

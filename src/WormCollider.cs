@@ -166,8 +166,8 @@ public class WormCollider : MonoBehaviour
 
     private void finsh_screen()
     {
-        this.next.SetActive(true);
-        this.current.SetActive(false);
+        // post_score_inv sends the marks, then moves to the next screen.
+        base.StartCoroutine(this.post_score_inv());
     }
 
     /// <summary>

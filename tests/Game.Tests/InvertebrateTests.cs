@@ -218,6 +218,8 @@ public class InvertebrateTests : World {
 
 	[Fact]
 	public void CardSortPlacesEveryCardAndMovesOnAfterTheLast() {
+		var server = Online();
+		PlayerPrefs.SetString("std_id", "4");
 		CardSort();
 		Assert.True(cards[0].activeSelf); Assert.False(cards[1].activeSelf); Assert.False(obs[0].activeSelf);
 		Host.Click(506, 50);
@@ -233,6 +235,8 @@ public class InvertebrateTests : World {
 		Host.Seconds(1.5f);
 		Assert.True(afterSort.activeSelf); Assert.False(sortScreen.activeSelf);
 		Assert.Equal(0, FlipCards.count_mistakes);
+		Assert.Equal("9", server.marks[("score_invertebrates.php", "4")]["q1"]);
+		Assert.Equal(1, PlayerPrefs.GetInt("Tinv"));
 	}
 
 	[Fact]
@@ -268,6 +272,8 @@ public class InvertebrateTests : World {
 		Assert.Equal(new Vector3(528, 310, 0), obs[4].transform.position);
 		Assert.True(afterSort.activeSelf); Assert.False(sortScreen.activeSelf);
 		Assert.Equal(1, FlipCards.count_mistakes);
+		Assert.Equal(8, PlayerPrefs.GetFloat("Tin_marks1")); // kept offline for the next start
+		Assert.Equal(0, PlayerPrefs.GetInt("Tinv", -1));
 	}
 
 	// ---- J24 ----
