@@ -130,7 +130,7 @@ namespace UnityEngine {
 			var queued = pending.ToList(); pending.Clear();
 			foreach (var c in queued) if (!c.destroyed && c.gameObject.activeInHierarchy) Enable(c);
 			foreach (var b in Live<MonoBehaviour>())
-				if (b.enabled && !started.Contains(b) && awoken.Contains(b)) { started.Add(b); Call(b, "Start", null, false); }
+				if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed && !started.Contains(b) && awoken.Contains(b)) { started.Add(b); Call(b, "Start", null, false); }
 
 			fixedAcc += dt;
 			while (fixedAcc >= Time.fixedDeltaTime - 1e-9) {
