@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -16,8 +15,6 @@ public class Chapter2Tests : World {
 		condition_script.audio_play = false;
 		Bacteria_activity.start_click = false;
 	}
-
-	static void Until(Func<bool> done) { for (int i = 0; i < 300 && !done(); i++) { Host.Frame(); Thread.Sleep(10); } }
 
 	static Sprite[] Sprites(int n) {
 		var s = new Sprite[n];
@@ -113,12 +110,14 @@ public class Chapter2Tests : World {
 		PlayerPrefs.SetString("username", "asha");
 		Host.Frame();
 		Chapter2status.topic2 = true;
-		Until(() => PlayerPrefs.GetInt("ch2_current_level_name") == 2);
+		Host.Frames(2);
+		Assert.Equal(2, PlayerPrefs.GetInt("ch2_current_level_name"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ch2_current_level_upload"));
 		Assert.Equal(1, PlayerPrefs.GetInt("offline_level"));
 		var server = Online();
 		Chapter2status.topic3 = true;
-		Until(() => PlayerPrefs.GetInt("ch2_current_level_upload") == 1);
+		Host.Frames(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("ch2_current_level_upload"));
 		Assert.Equal(3, server.progress[("asha", "T1")]);
 		Assert.False(Chapter2status.topic3);
 	}

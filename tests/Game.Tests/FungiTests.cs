@@ -10,7 +10,6 @@ public class FungiTests : World {
 		MCQ11.nextMcq = Mcq22.TrueFalse = TF2.summary1 = false;
 	}
 
-	static GameObject Off(string name) { var g = Obj(name); g.SetActive(false); return g; }
 
 	// ---- J17 lunch box ----
 	Scene1 LunchBox(out GameObject cam, out tiffenEvent lid) {

@@ -13,7 +13,6 @@ public class InvertebrateTests : World {
 		marks_calc_fungy.invert = marks_calc_fungy.vert = 0;
 	}
 
-	static GameObject Off(string name, GameObject parent = null) { var g = Obj(name, parent); g.SetActive(false); return g; }
 
 	// ---- J21 ----
 	GameObject[] screens, worms, zooms;

@@ -47,6 +47,13 @@ public abstract class World : IDisposable {
 		return g;
 	}
 
+	/// <summary>An object the scene holds hidden.</summary>
+	protected static GameObject Off(string name, GameObject parent = null) {
+		var g = Obj(name, parent);
+		g.SetActive(false);
+		return g;
+	}
+
 	/// <summary>An object with a box collider of the given size (and tag), tappable at its position.</summary>
 	protected static GameObject Tappable(string name, float x, float y, float size = 50, string tag = null, GameObject parent = null) {
 		var g = Obj(name, parent, x, y);
