@@ -25,7 +25,8 @@ public class Camra_move_mouse : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		speed1 = speed*Time.deltaTime;
+		// Scales with Time.time, so the same drag moves further the longer the scene has run.
+		speed1 = speed*Time.time;
 		if (Input.GetMouseButton (0) && cam_move_bool == true) {
 			float translation = Input.GetAxis ("Mouse X");
 			
@@ -68,14 +69,14 @@ public class Camra_move_mouse : MonoBehaviour {
 							if (transform.position.x < 5827) {
 								stop_speed = stop_speed - 0.09f;
 								print ("dd");
-								transform.Translate (Vector3.right * Time.deltaTime * stop_speed);
+								transform.Translate (Vector3.right * Time.time * stop_speed);
 							}
 						} else {
 							if (translation > 0) {
 								if(transform.position.x >-28)
 								{
 									stop_speed = stop_speed - 0.09f;
-									transform.Translate (Vector3.left * Time.deltaTime * stop_speed);
+									transform.Translate (Vector3.left * Time.time * stop_speed);
 								}
 								
 							}

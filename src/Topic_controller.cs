@@ -38,8 +38,7 @@ public class Topic_controller : MonoBehaviour {
 
 // Update is called once per frame
 	void Update () {
-		// Escape resets points to 0 from any depth, unlike the Back button which goes up one
-		// level.
+		// Escape goes up one level, as the Back button does.
 		if(Input.GetKeyUp(KeyCode.Escape)&&!loading_bool){
 			if(points==1){ // back topic to start in unit 1
 				points=0;
@@ -48,11 +47,11 @@ public class Topic_controller : MonoBehaviour {
 				Data_passing.level_load_inf=true;
 				current_topic=Instantiate(topics[Data_passing.unit],topics[Data_passing.unit].transform.position,Quaternion.identity) as GameObject;
 			}else if(points==2){
-				points=0;
+				points=1;
 				Destroy(current_topic);
 				current_topic=Instantiate(sub_topics[0],sub_topics[0].transform.position,Quaternion.identity) as GameObject;
 			}else if(points==3){
-				points=0;
+				points=1;
 				Destroy(current_topic);
 				current_topic=Instantiate(sub_topics[0],sub_topics[0].transform.position,Quaternion.identity) as GameObject;
 			}
@@ -68,6 +67,7 @@ public class Topic_controller : MonoBehaviour {
 					PlayerPrefs.Save();
 					click_sound.Play();
 					print("algae"); // print for the checking
+					Data_passing.current_sub_topic="algae";
 					Data_passing.topic=0;
 					StartCoroutine(loadlevel());
 				}else if(f.collider!=null&&f.collider.name=="Bacteria"){
@@ -169,6 +169,7 @@ public class Topic_controller : MonoBehaviour {
 					p.gameObject.SetActive(false);
 				}else if(f.collider!=null && f.collider.name=="t1"){
 					subtopic=string.Empty;
+					Data_passing.current_sub_topic="t1";
 					Data_passing.topic=4;
 					StartCoroutine(loadlevel()); // other topic comics
 				}

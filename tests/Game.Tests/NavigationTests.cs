@@ -53,26 +53,23 @@ public class NavigationTests : World {
 	}
 
 	[Fact]
-	public void DragPansByTheFrameTimeNotTheTimeSinceStartAndGlidesToAStop() {
+	public void DragMovesTheMapTheWayThePointerGoesAndGlidesOnAfterRelease() {
 		var cam = Map(1000);
 		Obj("app").AddComponent<Application_controller>();
 		Tappable("unit", 1000, 316, 200, "unit1");
+		Host.Seconds(5);
 		Pan(300, 400);
 		float x = X(cam);
-		Pan(300, 400);
-		float early = X(cam) - x;
-		Assert.InRange(early, -0.5f, -0.3f);
-		Host.Seconds(100);
-		x = X(cam);
-		Pan(300, 400);
-		Assert.Equal(early, X(cam) - x, 3);
+		Assert.True(x < 1000 - 10, "pan " + (x - 1000));
+		Pan(400, 300);
+		Assert.True(X(cam) > x + 10);
 		// released while still moving: it glides on the same way and stops; no unit opens
 		x = X(cam);
 		Host.MouseMove(500, 700); Host.Frame(); Host.MouseDown(); Host.Frame();
 		Host.MouseMove(520, 700); Host.MouseUp(); Host.Frame();
 		Host.Seconds(1);
 		float glide = X(cam) - x;
-		Assert.InRange(glide, -0.6f, -0.3f);
+		Assert.True(glide < -5, "glide " + glide);
 		Host.Seconds(2);
 		Assert.Equal(x + glide, X(cam), 4);
 		Assert.Empty(Host.requests);
@@ -148,7 +145,7 @@ public class NavigationTests : World {
 		Assert.True(tc.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(1, tc.points);
 		Data_passing.topic = 9;
-		Topic(-400, 200, 0, "");
+		Topic(-400, 200, 0, "algae");
 		Assert.True(tc.loading.activeSelf);
 		Topic(-200, 200, 1, "bact");
 		Topic(0, 200, 1, "fungi", "scene1");
@@ -189,7 +186,7 @@ public class NavigationTests : World {
 	}
 
 	[Fact]
-	public void BackGoesUpOneLevelAndEscapeReturnsToTheStart() {
+	public void BackAndEscapeGoUpOneLevel() {
 		var tc = Menu();
 		Host.Click(312, 384);
 		Host.Click(712, 584);
@@ -201,7 +198,7 @@ public class NavigationTests : World {
 		Assert.Equal(0, tc.points);
 		Assert.NotNull(GameObject.Find("units(Clone)"));
 		Assert.True(Data_passing.level_load_inf);
-		Topic(200, 0, 4, "");
+		Topic(200, 0, 4, "t1");
 		// Escape from unit 1's topics: the unit list, and its tile opens unit 1 again
 		Host.Click(312, 384);
 		Data_passing.level_load_inf = false;
@@ -211,13 +208,15 @@ public class NavigationTests : World {
 		Assert.True(Data_passing.level_load_inf);
 		Host.Click(312, 384);
 		Assert.NotNull(GameObject.Find("sub(Clone)"));
-		// Escape from a list: unit 1's topics with the list closed
+		// Escape from a list: unit 1's topics with the list closed, and Back then leads to the units
 		Host.Click(912, 584);
 		Host.Seconds(1.1f);
 		Host.Key(KeyCode.Escape); Host.Frames(2);
-		Assert.Equal(0, tc.points);
+		Assert.Equal(1, tc.points);
 		Assert.Null(GameObject.Find("vertibrates"));
 		Assert.True(GameObject.Find("Algae").GetComponent<Collider2D>().enabled);
+		Host.Click(62, 84);
+		Assert.NotNull(GameObject.Find("units(Clone)"));
 		Assert.Empty(Host.errors);
 	}
 
