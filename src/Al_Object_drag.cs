@@ -253,9 +253,10 @@ public class Al_Object_drag : MonoBehaviour {
                             gameObject.SetActive(false);
                             algae_colors[7].SetActive(false);
                             algae_colors[0].SetActive(true);
-                            // A green drop sets the score to 1 and ends the task after five
-                            // seconds.
+                            // A green drop sets the score and the colour task's mark to 1 and
+                            // ends the task after five seconds.
                             score = 1;
+                            Assessment_controller.Algae_assess_marks[0] = 1f;
                             completed = true;
                             Invoke("delay", 5);
                             // The particles are pulled 15 units toward the camera so they draw in

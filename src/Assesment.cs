@@ -10,6 +10,7 @@ public class Assesment : MonoBehaviour {
     public static float b_score = 32;
 	void Start () {
 		count=0;
+		b_score=32;
         StartCoroutine(start_delay2());
 	    
 	}

@@ -62,9 +62,11 @@ public class Drag_drop2 : MonoBehaviour {
 
 			if(hit.collider!=null)
 			{
-				// Released over the piece's own drop place counts; over another one is a mistake.
+				// Released over the piece's own drop place counts; over another one is a mistake. Only
+				// a piece this press raised (still shown) counts.
+				bool carried = drag_objects[current_index].activeSelf && drag_objects[current_index].GetComponent<Renderer>().sortingOrder == 5;
 				for (int i = 0; i < drop_coliders.Length; i++)
-					if (drop_coliders[i].GetComponent<Collider2D>().OverlapPoint(hit.point)) { if (i == current_index) collision_check = true; else inco_check = true; }
+					if (carried && drop_coliders[i].GetComponent<Collider2D>().OverlapPoint(hit.point)) { if (i == current_index) collision_check = true; else inco_check = true; }
 				
 				if(collision_check){
 					

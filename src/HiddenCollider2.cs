@@ -37,7 +37,7 @@ public class HiddenCollider2 : MonoBehaviour
 
     void Update()
     {
-        scoreText.text = VertScore.ToString();
+        scoreText.text = HiddenCollider.VertScore.ToString();
         scoreText2.text = HiddenCollider.InVertScore.ToString();
         TomatoText.text = tomatoCount2.ToString();
     }

@@ -31,7 +31,7 @@ public class Marks_upload : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		print("inside level upload"+Data_passing.start_bool+"ss: "+Data_passing.net_bool+":"+PlayerPrefs.GetInt("test_offline")+"d"+PlayerPrefs.GetInt("check_save"));
-		if (Data_passing.start_bool && Data_passing.net_bool && PlayerPrefs.GetInt("test_offline")==0 && PlayerPrefs.GetInt("check_save")==1) {
+		if (Data_passing.start_bool && Data_passing.net_bool && PlayerPrefs.GetInt("check_save")==1) {
 			print("inside level upload======"+Time.time);
 			StartCoroutine (offline ());
 			Data_passing.start_bool = true;
@@ -166,7 +166,7 @@ public class Marks_upload : MonoBehaviour {
 				print ("Scorepost" + hs_post.text);
 			}		
 		}
-		if(PlayerPrefs.GetInt ("T1")==0){
+		if(PlayerPrefs.GetInt ("T1",1)==0){
 			print("offline marks t1");
 			string post_url = score1Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("T1_marks");
 			WWW hs_post = new WWW (post_url);
@@ -183,10 +183,10 @@ public class Marks_upload : MonoBehaviour {
 				PlayerPrefs.Save();
 				offline_done [0] = true;
 			}
-		}else if(PlayerPrefs.GetInt("T1")==1){
+		}else if(PlayerPrefs.GetInt("T1",1)==1){
 			offline_done[0]=true;
 		}
-		if(PlayerPrefs.GetInt ("T2")==0){
+		if(PlayerPrefs.GetInt ("T2",1)==0){
 			print("offline marks t2");
 			string post_url = score2Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("T2_marks1")+"&q2="+PlayerPrefs.GetFloat("T2_marks2")+"&q3="+PlayerPrefs.GetFloat("T2_marks3")+"&q4="+PlayerPrefs.GetFloat("T2_marks4");
 			WWW hs_post = new WWW (post_url);
@@ -203,10 +203,10 @@ public class Marks_upload : MonoBehaviour {
 				PlayerPrefs.Save ();
 				offline_done [1] = true;
 			}
-		}else if(PlayerPrefs.GetInt("T2")==1){
+		}else if(PlayerPrefs.GetInt("T2",1)==1){
 			offline_done[1]=true;
 		}
-		if(PlayerPrefs.GetInt("T3")==0){
+		if(PlayerPrefs.GetInt("T3",1)==0){
 			string post_url = score3Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("T3_marks1") + "&q2=" +PlayerPrefs.GetFloat("T3_marks2")+ "&q3=" +PlayerPrefs.GetFloat("T3_marks3")+"&q4="+PlayerPrefs.GetFloat("T3_marks4") + "&q5="+PlayerPrefs.GetFloat("T3_marks5");
 			WWW hs_post = new WWW (post_url);
 			yield return hs_post;
@@ -223,10 +223,10 @@ public class Marks_upload : MonoBehaviour {
 				offline_done [2] = true;
 			}
 
-		}else if(PlayerPrefs.GetInt("T3")==1){
+		}else if(PlayerPrefs.GetInt("T3",1)==1){
 			offline_done[2]=true;
 		}
-		if(PlayerPrefs.GetInt("TT3")==0){
+		if(PlayerPrefs.GetInt("TT3",1)==0){
 			print("offline marks t3");
 			string post_url = scoreUrl + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("q1")+"&q2="+PlayerPrefs.GetFloat("q2")+"&q4="+PlayerPrefs.GetFloat("q3")+"&q5="+PlayerPrefs.GetFloat("q4")+"&q6="+PlayerPrefs.GetFloat("q5")+"&q7="+PlayerPrefs.GetFloat("q6");
 			WWW hs_post = new WWW (post_url);
@@ -244,10 +244,10 @@ public class Marks_upload : MonoBehaviour {
 				offline_done [3] = true;
 			}
 
-		}else if(PlayerPrefs.GetInt("TT3")==1){
+		}else if(PlayerPrefs.GetInt("TT3",1)==1){
 			offline_done[3]=true;
 		}
-		if(PlayerPrefs.GetInt("Tm9")==0){
+		if(PlayerPrefs.GetInt("Tm9",1)==0){
 			string post_url = score1Urlm + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetInt("Tm9_marks1")+"&q2="+PlayerPrefs.GetInt("Tm9_marks2")+"&q3="+PlayerPrefs.GetInt("Tm9_marks3")+"&q4="+PlayerPrefs.GetInt("Tm9_marks4");
 			WWW hs_post = new WWW (post_url);
 			yield return hs_post;
@@ -267,7 +267,7 @@ public class Marks_upload : MonoBehaviour {
 			}
 
 		}
-		if(PlayerPrefs.GetInt("Taa")==0){
+		if(PlayerPrefs.GetInt("Taa",1)==0){
 			string post_url = score33Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("Ta_marks1")+"&q2="+PlayerPrefs.GetFloat("Ta_marks11")+"&q3="+PlayerPrefs.GetFloat("Ta_marks2")+"&q4="+PlayerPrefs.GetFloat("Ta_marks3")+"&q5="+PlayerPrefs.GetFloat("Ta_marks4");
 			WWW hs_post = new WWW (post_url);
 			yield return hs_post;
@@ -286,7 +286,7 @@ public class Marks_upload : MonoBehaviour {
 			}
 
 		}
-		if(PlayerPrefs.GetInt("Tinv")==0){
+		if(PlayerPrefs.GetInt("Tinv",1)==0){
 			string post_url = score33Urli + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("Tin_marks1")+"&q2="+PlayerPrefs.GetFloat("Tin_marks2");
 			WWW hs_post = new WWW (post_url);
 			yield return hs_post;
@@ -305,7 +305,7 @@ public class Marks_upload : MonoBehaviour {
 			}
 
 		}
-		if(PlayerPrefs.GetInt("T4")==0){
+		if(PlayerPrefs.GetInt("T4",1)==0){
 			print("offline marks t4");
 			string post_url = score4Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) + "&activity=" + WWW.EscapeURL ("Done") + "&q1="+PlayerPrefs.GetFloat("T4_marks");
 			WWW hs_post = new WWW (post_url);
@@ -325,7 +325,7 @@ public class Marks_upload : MonoBehaviour {
 				Data_passing.level_load_inf=true;
 
 			}
-		}else if(PlayerPrefs.GetInt("T4")==1){
+		}else if(PlayerPrefs.GetInt("T4",1)==1){
 			offline_done[4]=true;
 			Data_passing.uploadedd=true;
 			print("after yield"+Time.time);

@@ -143,6 +143,7 @@ public class algae_activity : MonoBehaviour {
             LeanTween.moveX(algae_objects[1], 160.0f, 1.0f);
             glass_filled = false;
             timer_start = true;
+            timer = 9.0f;
             print(timer_start + "ss" + timer);
             Animation_Algae.anim_play = true;
             dialgues[1].Play();

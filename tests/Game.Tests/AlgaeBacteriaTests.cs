@@ -96,6 +96,18 @@ public class AlgaeBacteriaTests : World {
 		Assert.True(alg[1].activeSelf);
 	}
 
+	[Fact]
+	public void AGlassFilledBeforeTheTimerWindowStillLeadsOn() {
+		Lesson(true);
+		Host.Frame();
+		AnimEvent(1);
+		Host.Seconds(5.2f);
+		Host.Click(alg[0]);
+		Host.Click(alg[1]);
+		Host.Seconds(12);
+		Assert.True(alg[2].activeSelf); Assert.False(alg[1].activeSelf);
+	}
+
 	// ---- J11 ----
 	GameObject[] cols, res, mq; GameObject piece;
 
@@ -208,7 +220,7 @@ public class AlgaeBacteriaTests : World {
 		foreach (var wait in new[] { 15.2f, 15.2f, 13.2f }) { Host.Click(412, 134); Host.Seconds(wait); }
 		Assert.True(end.activeSelf); Assert.Equal(0, PlayerPrefs.GetInt("TT3", -1)); // the upload ran, offline
 		Assert.Equal(1, Al_Object_drag.score); Assert.Equal(1, Al_Object_drag.as2score);
-		Assert.Equal(new float[] { 1, 1, 1, 1, 1 }, Marks[1..]);
+		Assert.Equal(new float[] { 1, 1, 1, 1, 1, 1 }, Marks);
 		Assert.Empty(Host.errors);
 	}
 

@@ -342,6 +342,7 @@ public class InvertebrateTests : World {
 		Host.Click(Tomato(rounds[1].Tomatoes1, 0));
 		Host.Seconds(0.6f);
 		Assert.Equal("1", (string)rounds[1].scoreText2.text);
+		Assert.Equal("1", (string)rounds[1].scoreText.text);
 		Host.Seconds(60);
 		Assert.True(afterGame.activeSelf); Assert.False(game.activeSelf);
 		Assert.Equal(1f, marks_calc_fungy.vert); Assert.Equal(1f, marks_calc_fungy.invert);

@@ -209,10 +209,14 @@ public class LoginAndMarksTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	[Fact]
-	public void OfflineMarksStayAndAreSentWithTheLevelStatusOnTheNextStart() {
+	/// <summary>testOffline 1: the player signed up on this device; the level status goes only with 0.</summary>
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	public void OfflineMarksStayAndAreSentWithTheLevelStatusOnTheNextStart(int testOffline) {
 		GivenMarks();
 		PlayerPrefs.SetInt("check_save", 1);
+		PlayerPrefs.SetInt("test_offline", testOffline);
 		PlayerPrefs.SetString("username", "ali");
 		PlayerPrefs.SetString("current_level_name", "T5");
 		var first = Uploader();
@@ -230,7 +234,10 @@ public class LoginAndMarksTests : World {
 		var next = Uploader();
 		Host.Frames(20);
 		Assert.Equal(0, PlayerPrefs.GetInt("offline_level"));
-		Assert.Equal("1", server.levelStatus[("ali", "T5")]);
+		Assert.Equal(testOffline == 0 ? 1 : 0, server.levelStatus.Count);
+		if (testOffline == 0) Assert.Equal("1", server.levelStatus[("ali", "T5")]);
+		// only the two pages whose upload failed: none never played
+		Assert.Equal(2, server.marks.Count);
 		Assert.Equal(Q("3", "1", "0.5", "0"), server.marks[("score2.php", "7")]);
 		Assert.Equal(Q("1", "0.5", "0", "1", "0.5"), server.marks[("score_vertebrates.php", "7")]);
 		Assert.Equal(1, PlayerPrefs.GetInt("T2"));

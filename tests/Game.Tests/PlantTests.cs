@@ -55,6 +55,7 @@ public class PlantTests : World {
 	public void LivingQuizCostsAPointPerWrongAnswerAndSendsTheMarkOutOfTen() {
 		var server = Online();
 		Obj("marks").AddComponent<Marks_upload>();
+		Assesment.b_score = 30f / 32 * 10; // an earlier assessment's mark in this session
 		var a = LivingQuiz(out var verdict, "living", "nliving", "finish", "s3", "s4", "title");
 		Host.Seconds(17);
 		Answer(0, true);

@@ -209,6 +209,9 @@ public class VertebrateTests : World {
 		Drop(1, 0);
 		DragTo(piece, new Vector3(0, -300, 0));
 		Assert.Equal(home, piece.transform.position);
+		// taps on the blanks with nothing carried place nothing and cost nothing
+		Host.Click(q.drop_coliders[0]); Host.Click(q.drop_coliders[1]);
+		Assert.True(piece.activeSelf);
 		Drop(0, 0); Drop(1, 1);
 		Assert.Equal(9, Assessment_controller.topic_assess_marks[0]);
 		Host.Seconds(4.1f);
