@@ -313,7 +313,7 @@ public class bacteria_mcqs : MonoBehaviour
                             // Only the "virus" code sends scores from here. The upload runs as its
                             // own coroutine and sets `back_bool` when it ends.
                             StartCoroutine(post_score_T5());
-                            Chapter2status.topic3 = true;
+                            Chapter2status.topic4 = true;
                         }
                         else
                         {
@@ -405,7 +405,7 @@ public class bacteria_mcqs : MonoBehaviour
                         }
                         else if (code == "virus")
                         {
-                            Chapter2status.topic3 = true;
+                            Chapter2status.topic4 = true;
                         }
                         else
                         {

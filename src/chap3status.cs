@@ -81,7 +81,7 @@ public class chap3status : MonoBehaviour {
 			if(hs_post.text.Contains("oneeee_secretkey000"))
 			{	ch3_current_topic=11;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 				
 				loading.SetActive(false);
@@ -90,7 +90,7 @@ public class chap3status : MonoBehaviour {
 			{
 				ch3_current_topic=3;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 
 				loading.SetActive(false);
@@ -100,7 +100,7 @@ public class chap3status : MonoBehaviour {
 			{
 				ch3_current_topic=17;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 
 				chapter2.SetActive(true);
@@ -110,7 +110,7 @@ public class chap3status : MonoBehaviour {
 			{
 				ch3_current_topic=25;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 				loading.SetActive(false);
 				chapter2.SetActive(true);
@@ -119,7 +119,7 @@ public class chap3status : MonoBehaviour {
 			{
 				ch3_current_topic=25;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 				loading.SetActive(false);
 				chapter2.SetActive(true);
@@ -128,7 +128,7 @@ public class chap3status : MonoBehaviour {
 			{
 				ch3_current_topic=25;
 				
-				PlayerPrefs.SetInt("ch3_current_level_name",ch3_current_topic);
+				PlayerPrefs.SetInt("ch3_curent_topic",ch3_current_topic);
 				PlayerPrefs.Save();
 				loading.SetActive(false);
 				chapter2.SetActive(true);
@@ -186,7 +186,7 @@ public class chap3status : MonoBehaviour {
 	}
 	IEnumerator upload_ch3()
 	{
-		if(PlayerPrefs.GetInt("ch3_current_level_upload")==0){
+		if(PlayerPrefs.GetInt("ch3_current_level_upload",1)==0){
 			string topic="T2";
 			string post_url =ch2Url+"uname3="+WWW.EscapeURL(PlayerPrefs.GetString("username"))+"&topic3="+WWW.EscapeURL(topic)+"&status3="+PlayerPrefs.GetInt("ch3_current_level_name");
 			WWW hs_post = new WWW(post_url);

@@ -17,7 +17,7 @@ public class AlgaeBacteriaTests : World {
 		hideMasterFungiDrag.activateClick = true;
 		On_mosue_up.back = Bacteria_activity.back = false;
 		Marks_upload.activity_done = new bool[5];
-		Chapter2status.topic1 = false; Data_passing.start_bool = true;
+		Chapter2status.topic1 = Chapter2status.topic3 = Chapter2status.topic4 = false; Data_passing.start_bool = true;
 	}
 
 	static GameObject Sprite(string name, GameObject parent = null) { var g = Obj(name, parent); g.AddComponent<SpriteRenderer>(); return g; }
@@ -447,6 +447,22 @@ public class AlgaeBacteriaTests : World {
 		Assert.Equal((1, 2, 10), (PlayerPrefs.GetInt("state_maze"), PlayerPrefs.GetInt("track"), PlayerPrefs.GetInt("ch2_curent_topic")));
 		Assert.Equal("0", Host.LastLoaded);
 		Assert.False(Marks_upload.activity_done[1]);
+		Assert.Empty(Host.errors);
+	}
+
+	/// <summary>The last question missed twice, or missed once as a true/false one.</summary>
+	[Theory]
+	[InlineData("Untagged")]
+	[InlineData("true.false")]
+	public void VirusRoundMissedAtTheEndRaisesTheVirusTopic(string lastTag) {
+		Round("virus", "Untagged", "Untagged", lastTag);
+		Host.Seconds(4.1f);
+		Answer(true, 11.6f); Answer(true, 11.6f);
+		Answer(false, 4.1f);
+		if (lastTag == "Untagged") Answer(false, 5.6f);
+		Host.Seconds(12);
+		Assert.True(qs[3].activeSelf);
+		Assert.True(Chapter2status.topic4); Assert.False(Chapter2status.topic3);
 		Assert.Empty(Host.errors);
 	}
 }

@@ -87,6 +87,20 @@ public class Chapter3And4Tests : World {
 		Assert.Equal(25, runner.current_scene);
 		Assert.False(loading.activeSelf);
 		Assert.True(runner.gameObject.activeSelf);
+		Leave(runner);
+
+		// other pages' marks pending: no status send failed here, so none is re-sent
+		PlayerPrefs.SetInt("offline_level", 1);
+		runner = Chapter3();
+		Host.Frames(5);
+		Assert.Equal(4, server.progress[("ann", "T2")]);
+		Leave(runner);
+
+		// offline, the chapter opens where the server last put it
+		server.Stop();
+		runner = Chapter3();
+		Host.Frames(5);
+		Assert.Equal(25, runner.current_scene);
 	}
 
 	[Fact]
