@@ -61,13 +61,12 @@ public class Camra_move_mouse : MonoBehaviour {
 	{
 		float translation = Input.GetAxis ("Mouse X");
 					stop_speed = speed;
-					// If the view is at a bound, stop_speed is not lowered and the loop keeps
-					// running.
+					// stop_speed is lowered every frame, so the loop ends at a bound or after a
+					// release with no sideways move too.
 					while (stop_speed > 0) {
-						
+						stop_speed = stop_speed - 0.09f;
 						if (translation <0) {
 							if (transform.position.x < 5827) {
-								stop_speed = stop_speed - 0.09f;
 								print ("dd");
 								transform.Translate (Vector3.right * Time.time * stop_speed);
 							}
@@ -75,7 +74,6 @@ public class Camra_move_mouse : MonoBehaviour {
 							if (translation > 0) {
 								if(transform.position.x >-28)
 								{
-									stop_speed = stop_speed - 0.09f;
 									transform.Translate (Vector3.left * Time.time * stop_speed);
 								}
 								

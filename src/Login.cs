@@ -227,7 +227,8 @@ public class Login : MonoBehaviour {
 				print ((PlayerPrefs.GetString ("std_id")) + "walamba");
 				PlayerPrefs.SetString ("username", uname);
 				PlayerPrefs.SetString ("username", uname);
-				PlayerPrefs.SetString ("password", pass);
+				// The password is not kept on the device: check_save and the username let a
+				// returning user in.
 				PlayerPrefs.SetInt ("check_save", 1);
 				print (PlayerPrefs.GetInt ("check_save"));
 				PlayerPrefs.Save ();

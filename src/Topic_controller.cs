@@ -200,6 +200,7 @@ public class Topic_controller : MonoBehaviour {
 	/// </summary>
 	IEnumerator loadlevel(){ // level loadung 
 		loading.SetActive(true);
+		loading_bool=true; // no more clicks or Escape while the scene loads
 		async = Application.LoadLevelAsync("activity"); // direct to activity
 		print("progress"+async.progress);
 		yield return async;

@@ -141,6 +141,7 @@ public class LoginAndMarksTests : World {
 		Assert.Equal("", Message);
 		Assert.Equal("2", PlayerPrefs.GetString("std_id"));
 		Assert.Equal("sara", PlayerPrefs.GetString("username"));
+		Assert.Equal("", PlayerPrefs.GetString("password"));
 		Assert.Equal(1, PlayerPrefs.GetInt("check_save"));
 		Assert.Equal(1, PlayerPrefs.GetInt("login"));
 		Assert.False(FormShown);

@@ -85,6 +85,13 @@ public class NavigationTests : World {
 		cam.transform.position = new Vector3(5827, 0, -10);
 		Pan(400, 300);
 		Assert.Equal(5827, X(cam));
+		// released at the bound while still moving: the glide ends there, it does not wait to push on
+		Host.MouseMove(400, 700); Host.Frame(); Host.MouseDown(); Host.Frame();
+		Host.MouseMove(380, 700); Host.MouseUp(); Host.Frame();
+		Host.Seconds(1);
+		cam.transform.position = new Vector3(1000, 0, -10);
+		Host.Seconds(1);
+		Assert.Equal(1000, X(cam));
 	}
 
 	// ---- J7 topic menu and locks ----
@@ -100,6 +107,8 @@ public class NavigationTests : World {
 		for (int i = 0; i < items.Length; i++) Tile(items[i], list, -200 + 200 * i, -100, null, 0).SetActive(false);
 		return list;
 	}
+
+	Topic_controller menu;
 
 	Topic_controller Menu() {
 		MainCamera();
@@ -121,14 +130,15 @@ public class NavigationTests : World {
 		tc.p = Obj("p").AddComponent<ParticleSystem>();
 		tc.loading = Obj("loading"); tc.loading.SetActive(false);
 		Host.Frame();
-		return tc;
+		return menu = tc;
 	}
 
-	static void Topic(float x, float y, int topic, string sub, string scene = "activity") {
+	void Topic(float x, float y, int topic, string sub, string scene = "activity") {
 		Host.Click(x + 512, y + 384);
 		Assert.Equal(topic, Data_passing.topic);
 		Assert.Equal(sub, Data_passing.current_sub_topic);
 		Assert.Equal(scene, Host.LastLoaded);
+		menu.loading_bool = false; // the scene asked for would replace this menu with a fresh one
 	}
 
 	[Fact]
