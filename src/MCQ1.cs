@@ -60,6 +60,7 @@ public class MCQ1 : MonoBehaviour
                 // question follows at 8 s.
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay", 4f);
                     Invoke("SecondMcq",8f);
@@ -77,6 +78,7 @@ public class MCQ1 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     Invoke("SecondMcq", 8f);
                     Invoke("AddDelay", 4f);
                     McqController.noSound.Play();
@@ -96,6 +98,7 @@ public class MCQ1 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     Invoke("SecondMcq", 8f);
                     Invoke("AddDelay", 4f);
                     McqController.noSound.Play();

@@ -57,6 +57,7 @@ public class Mcq2 : MonoBehaviour
                 // moves on at 8 s.
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
 
                     Invoke("AddDelay2", 4f);
@@ -76,6 +77,7 @@ public class Mcq2 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay2", 4f);
                     Invoke("SecondMcq", 8f);
@@ -93,6 +95,7 @@ public class Mcq2 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
+                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay2", 4f);
 

@@ -167,13 +167,13 @@ public class algae_activity : MonoBehaviour {
             print("dialgue 2 finish");
             
         }
-        else if (timer >= 24.0f && timer < 27.0f)
+        else if (timer >= 24.0f && timer < 27.0f && !dialgues[2].isPlaying)
         {
             print("sunalpha");
             mascot[1].GetComponent<Animator>().enabled = true;
             mascot[2].GetComponent<Animator>().enabled = true;
-            // This window is three seconds long, so Play and the tweens restart on every frame in
-            // it.
+            // This window is three seconds long; the dialogue and the tweens start once in it, and
+            // not again while the dialogue plays.
             dialgues[2].Play();
           
             LeanTween.scale(algae_objects[2], new Vector3(1.6f, 1.6f, 0f), 1.0f);

@@ -50,6 +50,7 @@ public class AlgaeBacteriaTests : World {
 	[Fact]
 	public void RocketIntroHandsOverAndTheLessonRunsFromGlassToSun() {
 		var lesson = Lesson(false);
+		dlg[2].clip = Clip(5);
 		var chip = Obj("ship"); chip.SetActive(false);
 		chip.AddComponent<Animator>(); chip.AddComponent<SpriteRenderer>(); Sound(chip, 2); Sound(chip, 1);
 		var s = Obj("spaceship").AddComponent<Spaceship>();
@@ -69,7 +70,9 @@ public class AlgaeBacteriaTests : World {
 		Host.Seconds(10.5f);
 		Assert.True(alg[2].activeSelf); Assert.False(alg[1].activeSelf);
 		Assert.Equal(new Vector3(160, 130, 0), alg[2].transform.position);
-		Host.Seconds(18);
+		Host.Seconds(11); // the sun's 5 s dialogue started once at 24 s, not again on each frame to 27 s
+		Assert.False(dlg[2].isPlaying);
+		Host.Seconds(7);
 		Assert.Equal("Tap on sun", ins.GetComponent<TextMesh>().text);
 		Host.Click(alg[3]);
 		Assert.Equal(new Color(255, 255, 0, 255), alg[5].GetComponent<SpriteRenderer>().color);

@@ -319,7 +319,8 @@ public class FungiTests : World {
 		Tap("Opt1", 8);
 		Tap("Opt4", 4);
 		Assert.Equal(Color.blue, tf.CorrectAnswer.color);
-		Host.Seconds(4);
+		Host.Seconds(1.5f);
+		Tap("Opt3", 2.5f); // the answer is shown: a further pick takes nothing
 		Assert.True(tf.endScreens.activeSelf); Assert.False(c.TFOBJ.activeSelf);
 		Assert.Equal((0f, 0f, 0f), Marks());
 		Assert.Equal(0, PlayerPrefs.GetInt("Taa", -1));

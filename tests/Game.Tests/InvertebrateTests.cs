@@ -443,7 +443,10 @@ public class InvertebrateTests : World {
 		Assert.Equal(0f, marks_calc_fungy.q3);
 		Host.Seconds(4);
 		Assert.Equal(50, q2.CorrectAnswer.fontSize);
-		Host.Seconds(4);
+		Host.Seconds(2);
+		Answer(3); // the answer is shown: a further pick takes nothing
+		Assert.Equal(0f, marks_calc_fungy.q3);
+		Host.Seconds(2);
 		Answer(0);
 		Host.Seconds(12);
 		Assert.True(tf.endScreens.activeSelf); Assert.False(tf.exp3wr.activeSelf);
