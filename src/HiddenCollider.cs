@@ -78,21 +78,21 @@ public TextMesh scoreText2;
 
     void callAnimate()
     {
-        // itemNo stops at 11, so later calls keep replaying the item at index 11. When it reaches
-        // 11, tomatoCount is forced to 0 and the round ends.
-        if (mixItems[itemNo] != null)
+        // itemNo counts the items sent off. At 12, on the call after the twelfth item set off,
+        // tomatoCount is forced to 0 and the round ends.
+        if (itemNo < 12 && mixItems[itemNo] != null)
         {
             animateObjects(mixItems[itemNo]);
-            if (itemNo < 11)
+            if (itemNo < 12)
             { itemNo += 1; }
         }
 
-        if (itemNo == 11)
+        else if (itemNo == 12)
         {tomatoCount = 0;
           print(VertScore);
         }
 
-        if (itemNo == 0)
+        if (itemNo == 1) // the first item has set off
         {
             Round1Text.text = string.Empty;
         }

@@ -80,21 +80,21 @@ public class HiddenCollider2 : MonoBehaviour
 
     void callAnimate()
     {
-        if (mixItems[itemNo] != null)
+        if (itemNo < 12 && mixItems[itemNo] != null)
         {
             animateObjects(mixItems[itemNo]);
-            if (itemNo < 11)
+            if (itemNo < 12)
             { itemNo += 1; }
         }
 
-        // Reaching index 11 forces tomatoCount2 to 0, which makes TomatoController move to the
-        // next scene.
-        if (itemNo == 11)
+        // Reaching 12, on the call after the twelfth item set off, forces tomatoCount2 to 0, which
+        // makes TomatoController move to the next scene.
+        else if (itemNo == 12)
         {
             tomatoCount2 = 0;
         }
 
-        if (itemNo == 0)
+        if (itemNo == 1) // the first item has set off
         {
             Round1Text.text = string.Empty;
         }

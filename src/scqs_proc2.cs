@@ -176,7 +176,7 @@ public class scqs_proc2 : MonoBehaviour
 						}
 						else if (tim > 22) 
 						{
-							talk_bubels [4].SetActive (false);
+							talk_bubels [3].SetActive (false);
 							timer_start = false;
 							q_completed = true;
 							quest_no = 2;

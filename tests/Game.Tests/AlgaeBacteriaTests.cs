@@ -284,12 +284,13 @@ public class AlgaeBacteriaTests : World {
 	[Fact]
 	public void McqMissesScoreHalfThenZeroAndTheSetEnds() {
 		var end = End();
-		Mcqs(end);
+		var s = Mcqs(end).GetComponent<scqs_proc2>();
 		Host.Frame();
 		Host.Click(612, 134); Host.Seconds(3.5f);
 		Assert.Equal(0.5f, Marks[3]);
 		Host.Click(612, 134); Host.Seconds(22.5f);
 		Assert.Equal(0, Marks[3]); Assert.True(mq[2].activeSelf); Assert.False(mq[1].activeSelf);
+		Assert.False(s.talk_bubels[3].activeSelf); // question 1's explanation goes with it
 		Host.Click(612, 134); Host.Seconds(22.5f);
 		Assert.True(mq[3].activeSelf); Assert.Equal(0, Marks[4]);
 		Host.Click(612, 134); Host.Seconds(17.5f);

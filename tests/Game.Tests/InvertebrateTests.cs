@@ -335,7 +335,10 @@ public class InvertebrateTests : World {
 		Assert.True(TomatoController.Splash.isPlaying); Assert.True(rounds[0].tomatoSplash.activeSelf);
 		Host.Seconds(1);
 		Assert.False(rounds[0].tomatoSplash.activeSelf);
-		Host.Seconds(80);
+		Host.Seconds(86); // the twelfth item has its turn before the round ends
+		Assert.Equal(new Vector3(-6, 408, 0), rounds[0].mixItems[11].transform.position);
+		Assert.True(rounds[0].gameObject.activeInHierarchy);
+		Host.Seconds(10);
 		Assert.True(rounds[1].gameObject.activeInHierarchy); Assert.False(rounds[0].gameObject.activeInHierarchy);
 		Assert.Equal(new Vector3(1334, 357, 0), rounds[0].mixItems[1].transform.position);
 		Host.Seconds(8.5f);
@@ -343,7 +346,7 @@ public class InvertebrateTests : World {
 		Host.Seconds(0.6f);
 		Assert.Equal("1", (string)rounds[1].scoreText2.text);
 		Assert.Equal("1", (string)rounds[1].scoreText.text);
-		Host.Seconds(60);
+		Host.Seconds(70);
 		Assert.True(afterGame.activeSelf); Assert.False(game.activeSelf);
 		Assert.Equal(1f, marks_calc_fungy.vert); Assert.Equal(1f, marks_calc_fungy.invert);
 		Assert.Empty(Host.errors);
