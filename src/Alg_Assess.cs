@@ -9,8 +9,7 @@ public class Alg_Assess : MonoBehaviour {
     public GameObject[] assess_obj;
     public Sprite[] sprite_lists;
     /// <summary>
-    /// Static counters; shade_counter is not reset in Start, so it can carry a value over from an
-    /// earlier run.
+    /// Static counters; Start resets both, so an earlier run's taps don't carry over.
     /// </summary>
     public static int light_counter=0,shade_counter=0;
     bool sound_play=true;
@@ -21,7 +20,7 @@ public class Alg_Assess : MonoBehaviour {
     public GameObject current_assess;
 	// Use this for initialization
 	void Start () {
-        light_counter = 0;
+        light_counter = 0; shade_counter = 0;
         StartCoroutine(colideron());
         // Index 10 holds the narrator, with clip 0 as the shade prompt and clip 1 as the closing
         // line.

@@ -223,7 +223,7 @@ public class Bacteria_activity : MonoBehaviour {
 		// Only frames whose timer falls in (0, 0.1) start the move back; FixedUpdate accumulates
 		// the timer.
 		if (timer > 0 && timer < 0.1f) {
-			curent.GetComponent<TextMesh> ().color = new Color (0f, 10f, 255f);
+			curent.GetComponent<TextMesh> ().color = new Color (0f, 10f / 255f, 1f); // 0-1 channels: blue
 			LeanTween.moveLocal (curent, init_pos, 0.5f);
 		}
 		
