@@ -198,6 +198,7 @@ public class bacteria_mcqs : MonoBehaviour
 						else if(code=="virus"){
 						PlayerPrefs.SetInt("ch2_current_level_name",30);
 						PlayerPrefs.Save();
+						StartCoroutine(post_score_T5());
 						Chapter2status.topic4=true;
 						}
 						else
@@ -295,12 +296,14 @@ public class bacteria_mcqs : MonoBehaviour
                             PlayerPrefs.SetInt("track", 5);
                             PlayerPrefs.SetInt("cross", 2);
                             PlayerPrefs.SetInt("tick", 1);
+                            PlayerPrefs.SetInt("ch2_curent_topic", 18);
                             PlayerPrefs.Save();
                             Chapter2status.topic2 = true;
                         }
                         else if (code == "ch2_a2")
                         {
-                            PlayerPrefs.SetInt("state_maze", 0);
+                            PlayerPrefs.SetInt("ch2_curent_topic", 25);
+                            PlayerPrefs.SetInt("state_maze", 1);
                             PlayerPrefs.SetInt("track", 7);
                             PlayerPrefs.SetInt("cross", 3);
                             PlayerPrefs.SetInt("tick", 2);
@@ -389,13 +392,15 @@ public class bacteria_mcqs : MonoBehaviour
                         PlayerPrefs.SetInt("track", 5);
                         PlayerPrefs.SetInt("cross", 2);
                         PlayerPrefs.SetInt("tick", 1);
+                        PlayerPrefs.SetInt("ch2_curent_topic", 18);
                         PlayerPrefs.Save();
                         Chapter2status.topic2 = true;
                         print("chap2");
                     }
                         else if (code == "ch2_a2")
                         {
-                            PlayerPrefs.SetInt("state_maze", 0);
+                            PlayerPrefs.SetInt("ch2_curent_topic", 25);
+                            PlayerPrefs.SetInt("state_maze", 1);
                             PlayerPrefs.SetInt("track", 7);
                             PlayerPrefs.SetInt("cross", 3);
                             PlayerPrefs.SetInt("tick", 2);
@@ -405,6 +410,7 @@ public class bacteria_mcqs : MonoBehaviour
                         }
                         else if (code == "virus")
                         {
+                            StartCoroutine(post_score_T5());
                             Chapter2status.topic4 = true;
                         }
                         else

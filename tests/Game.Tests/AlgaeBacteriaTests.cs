@@ -454,19 +454,42 @@ public class AlgaeBacteriaTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	/// <summary>The last question missed twice, or missed once as a true/false one.</summary>
+	/// <summary>The last question right, missed twice, or missed once as a true/false one: each ending
+	/// raises the virus topic and sends the marks (kept offline here).</summary>
 	[Theory]
+	[InlineData("right")]
 	[InlineData("Untagged")]
 	[InlineData("true.false")]
-	public void VirusRoundMissedAtTheEndRaisesTheVirusTopic(string lastTag) {
-		Round("virus", "Untagged", "Untagged", lastTag);
+	public void VirusRoundEndRaisesTheVirusTopicAndSendsTheMarks(string lastTag) {
+		bacteria_mcqs.back_bool = false;
+		Round("virus", "Untagged", "Untagged", lastTag == "right" ? "Untagged" : lastTag);
+		Host.Seconds(4.1f);
+		Answer(true, 11.6f); Answer(true, 11.6f);
+		if (lastTag == "right") Answer(true, 0);
+		else Answer(false, 4.1f);
+		if (lastTag == "Untagged") Answer(false, 5.6f);
+		Host.Seconds(12);
+		Assert.True(qs[3].activeSelf);
+		Assert.True(Chapter2status.topic4); Assert.False(Chapter2status.topic3);
+		Assert.True(bacteria_mcqs.back_bool); Assert.Equal(0, PlayerPrefs.GetInt("T4_ch2", -1));
+		Assert.Empty(Host.errors);
+	}
+
+	/// <summary>A last question missed once as a true/false one, or missed twice, keeps the maze state
+	/// and the topic to start from as a right ending does.</summary>
+	[Theory]
+	[InlineData("a2", "true.false", 18)]
+	[InlineData("a2", "Untagged", 18)]
+	[InlineData("ch2_a2", "true.false", 25)]
+	[InlineData("ch2_a2", "Untagged", 25)]
+	public void RoundMissedAtTheEndStillKeepsTheMazeAndTheNextTopic(string code, string lastTag, int next) {
+		Round(code, "Untagged", "Untagged", lastTag);
 		Host.Seconds(4.1f);
 		Answer(true, 11.6f); Answer(true, 11.6f);
 		Answer(false, 4.1f);
 		if (lastTag == "Untagged") Answer(false, 5.6f);
 		Host.Seconds(12);
 		Assert.True(qs[3].activeSelf);
-		Assert.True(Chapter2status.topic4); Assert.False(Chapter2status.topic3);
-		Assert.Empty(Host.errors);
+		Assert.Equal((1, next), (PlayerPrefs.GetInt("state_maze"), PlayerPrefs.GetInt("ch2_curent_topic")));
 	}
 }
