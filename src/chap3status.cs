@@ -179,7 +179,7 @@ public class chap3status : MonoBehaviour {
 			print("Scolevehhhhhhhhhhhhhhhhhhhhhlrepost" + hs_post.text);
 			PlayerPrefs.SetInt("offline_level",0);
 			dataupload=true;
-			
+			PlayerPrefs.Save();
 		}
 		
 		
@@ -210,6 +210,7 @@ public class chap3status : MonoBehaviour {
 				PlayerPrefs.SetInt("test_offline",1);
 				print("Scolevehhhhhhhhhhhhhhhhhhhhhlrepost" + hs_post.text);
 				PlayerPrefs.SetInt("offline_level",0);
+				PlayerPrefs.Save();
 				loading.SetActive(false);
 				chapter2.SetActive(true);
 			}
