@@ -83,8 +83,7 @@ public TextMesh scoreText2;
         if (itemNo < 12 && mixItems[itemNo] != null)
         {
             animateObjects(mixItems[itemNo]);
-            if (itemNo < 12)
-            { itemNo += 1; }
+            itemNo += 1;
         }
 
         else if (itemNo == 12)

@@ -83,8 +83,7 @@ public class HiddenCollider2 : MonoBehaviour
         if (itemNo < 12 && mixItems[itemNo] != null)
         {
             animateObjects(mixItems[itemNo]);
-            if (itemNo < 12)
-            { itemNo += 1; }
+            itemNo += 1;
         }
 
         // Reaching 12, on the call after the twelfth item set off, forces tomatoCount2 to 0, which

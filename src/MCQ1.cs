@@ -60,7 +60,6 @@ public class MCQ1 : MonoBehaviour
                 // question follows at 8 s.
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay", 4f);
                     Invoke("SecondMcq",8f);
@@ -78,7 +77,6 @@ public class MCQ1 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     Invoke("SecondMcq", 8f);
                     Invoke("AddDelay", 4f);
                     McqController.noSound.Play();
@@ -98,7 +96,6 @@ public class MCQ1 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     Invoke("SecondMcq", 8f);
                     Invoke("AddDelay", 4f);
                     McqController.noSound.Play();
@@ -125,7 +122,7 @@ public class MCQ1 : MonoBehaviour
         }
         void ClickActivate()
         {
-        activateClick = true;
+        activateClick = wrongCount < 2; // after a second miss the answer is shown: no more answers
         }
 
         /// <summary>

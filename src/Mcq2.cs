@@ -57,7 +57,6 @@ public class Mcq2 : MonoBehaviour
                 // moves on at 8 s.
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
 
                     Invoke("AddDelay2", 4f);
@@ -77,7 +76,6 @@ public class Mcq2 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay2", 4f);
                     Invoke("SecondMcq", 8f);
@@ -95,7 +93,6 @@ public class Mcq2 : MonoBehaviour
                 Invoke("ClickActivate", 5f);
                 if (wrongCount == 2)
                 {
-                    CancelInvoke("ClickActivate"); // the question ends: no more answers
                     McqController.noSound.Play();
                     Invoke("AddDelay2", 4f);
 
@@ -116,7 +113,7 @@ public class Mcq2 : MonoBehaviour
 
     void ClickActivate()
     {
-        activateClick = true;
+        activateClick = wrongCount < 2; // after a second miss the answer is shown: no more answers
     }
 
     /// <summary>

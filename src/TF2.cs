@@ -59,7 +59,6 @@ public class TF2 : MonoBehaviour {
 				// After a second miss, the answer is highlighted at 4 s and the summary appears at
 				// 8 s.
 				if (wrongCount == 2) {
-					CancelInvoke ("ClickActivate"); // the quiz ends: no more answers
 					StartCoroutine (post_score_a ());
 					McqController2.noSound.Play ();
 				}
@@ -74,7 +73,6 @@ public class TF2 : MonoBehaviour {
 				// This option re-enables clicks after 5 s, not the 8 s used for Opt1.
 				Invoke ("ClickActivate", 5f);
 				if (wrongCount == 2) {
-					CancelInvoke ("ClickActivate"); // the quiz ends: no more answers
 					McqController2.noSound.Play ();
 					StartCoroutine (post_score_a ());
 				}
@@ -89,7 +87,6 @@ public class TF2 : MonoBehaviour {
 				LeanTween.move (popup2, new Vector2 (-798f, -1405f), 1f, new object[] { "delay", 3f });
 				Invoke ("ClickActivate", 5f);
 				if (wrongCount == 2) {
-					CancelInvoke ("ClickActivate"); // the quiz ends: no more answers
 					McqController2.noSound.Play ();
 					StartCoroutine (post_score_a ());
 				}
@@ -100,7 +97,7 @@ public class TF2 : MonoBehaviour {
 	}
 
 	void ClickActivate(){
-		activateClick = true;
+		activateClick = wrongCount < 2; // after a second miss the answer is shown: no more answers
 	}
 	/// <summary>
 	/// Marks the correct answer in blue at a larger size.
