@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10 algae lesson, J11 algae assessment, J12 bacteria lesson, J13 topic quiz rounds.</summary>
+/// <summary>Algae lesson, algae assessment, bacteria lesson, topic quiz rounds.</summary>
 public class AlgaeBacteriaTests : World {
 	public AlgaeBacteriaTests() {
 		MainCamera();
@@ -23,7 +23,7 @@ public class AlgaeBacteriaTests : World {
 	static GameObject Sprite(string name, GameObject parent = null) { var g = Obj(name, parent); g.AddComponent<SpriteRenderer>(); return g; }
 	static void DragTo(GameObject g, float x, float y) { var p = Host.ScreenPoint(g.transform.position); Host.Drag(p.x, p.y, x + 512, y + 384); }
 
-	// ---- J10 ----
+	// ---- algae lesson ----
 	GameObject[] alg; GameObject ins, nxt; AudioSource[] dlg;
 
 	GameObject Lesson(bool active) {
@@ -111,7 +111,7 @@ public class AlgaeBacteriaTests : World {
 		Assert.True(alg[2].activeSelf); Assert.False(alg[1].activeSelf);
 	}
 
-	// ---- J11 ----
+	// ---- algae assessment ----
 	GameObject[] cols, res, mq; GameObject piece;
 
 	GameObject LightShade(GameObject next) {
@@ -307,7 +307,7 @@ public class AlgaeBacteriaTests : World {
 		Assert.True(mq[2].activeSelf); Assert.Equal(0.5f, Marks[3]);
 	}
 
-	// ---- J12 ----
+	// ---- bacteria lesson ----
 	GameObject[] acts, labels, discr; GameObject doneBtn, summary, handler;
 
 	void Bacteria() {
@@ -385,7 +385,7 @@ public class AlgaeBacteriaTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	// ---- J13 ----
+	// ---- topic quiz rounds ----
 	GameObject[] qs, expl;
 
 	void Round(string code, params string[] tags) {

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J30 chapter runner, J31 bacteria story, J32 beans and maze, J33 germ fight, J34 virus
-/// topic, J35 germination, J36 letter tiles.</summary>
+/// <summary>Chapter runner, bacteria story, beans and maze, germ fight, virus
+/// topic, germination, letter tiles.</summary>
 public class Chapter2Tests : World {
 	public Chapter2Tests() {
 		Animation_events_chap2.other_bool = Animation_events_chap2.click_bool = false;
@@ -45,7 +45,7 @@ public class Chapter2Tests : World {
 		return m;
 	}
 
-	// ---- J30 chapter runner ----
+	// ---- chapter runner ----
 
 	[Fact]
 	public void RunnerStartsAtTheSavedSceneAndMovesOnATapOnceTapsAreOpen() {
@@ -132,7 +132,7 @@ public class Chapter2Tests : World {
 		Assert.True(a.screen_name[1].activeSelf);
 	}
 
-	// ---- J31 bacteria story ----
+	// ---- bacteria story ----
 
 	[Fact]
 	public void BacteriaStoryRunsDialoguesTapsAlarmAndTheHelpMessage() {
@@ -182,7 +182,7 @@ public class Chapter2Tests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	// ---- J32 beans and maze ----
+	// ---- beans and maze ----
 
 	[Fact]
 	public void BeansTapSwapsTheBeansAndMovesTheChapterOn() {
@@ -242,7 +242,7 @@ public class Chapter2Tests : World {
 		Assert.True(Animation_events_chap2.other_bool);
 	}
 
-	// ---- J33 germ fight ----
+	// ---- germ fight ----
 
 	/// <summary>A fight with its enemies at screen (312 + 200 i, 484), a bullet prefab and four HUDs.</summary>
 	chap2_fight Fight(string scene, int enemies, string enemyTag = "bad") {
@@ -342,7 +342,7 @@ public class Chapter2Tests : World {
 		Assert.Same(f.bullet_sprites[1], f.bullets.GetComponent<SpriteRenderer>().sprite);
 	}
 
-	// ---- J34 virus topic ----
+	// ---- virus topic ----
 
 	[Fact]
 	public void VirusFightHidesEachChosenHudOnAHitAndClosesAtZero() {
@@ -441,7 +441,7 @@ public class Chapter2Tests : World {
 		Assert.False(v.dialogues.transform.Find("Dialogue38").gameObject.activeSelf);
 	}
 
-	// ---- J35 germination ----
+	// ---- germination ----
 
 	/// <summary>Seed activity: "sure" at screen (512, 184), bean seed (312, 384), maize seed (712, 384),
 	/// water, sun and air at (212|512|812, 584); dialogue16 plays for 5 s.</summary>
@@ -542,7 +542,7 @@ public class Chapter2Tests : World {
 		foreach (var o in f.objects) Assert.False(o.activeSelf);
 	}
 
-	// ---- J36 letter tiles ----
+	// ---- letter tiles ----
 
 	/// <summary>Tiles at screen (162 + 100 i, 84), tile "m"'s story holds one "cat" at the centre;
 	/// returns after the first intro screen (35 s).</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J37 chapter 3 progress and scenes, J38 pollution.</summary>
+/// <summary>Chapter 3 progress and scenes, pollution.</summary>
 public class Chapter3And4Tests : World {
 	public Chapter3And4Tests() {
 		chap3status.topic1 = chap3status.topic2 = chap3status.topic3 = false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17 lunch box, J18 fungi and algae sort, J19 mushroom shade and sun, J20 fungi quiz.</summary>
+/// <summary>Lunch box, fungi and algae sort, mushroom shade and sun, fungi quiz.</summary>
 public class FungiTests : World {
 	public FungiTests() {
 		Scene1.shakeMe = false; Scene1.afterMerge2 = null;
@@ -11,7 +11,7 @@ public class FungiTests : World {
 	}
 
 
-	// ---- J17 lunch box ----
+	// ---- lunch box ----
 	Scene1 LunchBox(out GameObject cam, out tiffenEvent lid) {
 		cam = MainCamera();
 		cam.AddComponent<CameraShake>();
@@ -79,7 +79,7 @@ public class FungiTests : World {
 		Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
 	}
 
-	// ---- J18 sort (screen 1920x1080: world (x,y) is under screen (x+960, y+540)) ----
+	// ---- sort (screen 1920x1080: world (x,y) is under screen (x+960, y+540)) ----
 	AlgaeCollider Sort(out GameObject fungi, out hideMasterFungiDrag master) {
 		Host.SetScreen(1920, 1080);
 		MainCamera();
@@ -157,7 +157,7 @@ public class FungiTests : World {
 		Assert.Equal(6f, marks_calc_fungy.m);
 	}
 
-	// ---- J19 mushroom shade and sun ----
+	// ---- mushroom shade and sun ----
 	MushroomEffects Mushroom() {
 		MainCamera();
 		var e = Obj("mushroom").AddComponent<MushroomEffects>();
@@ -220,7 +220,7 @@ public class FungiTests : World {
 		Assert.False(e.sunrays1.activeSelf); Assert.True(shade.GetComponent<Collider2D>().enabled);
 	}
 
-	// ---- J20 fungi quiz ----
+	// ---- fungi quiz ----
 	McqController2 Quiz(out MCQ11 q1, out Mcq22 q2, out TF2 tf) {
 		MainCamera();
 		var c = Obj("quiz").AddComponent<McqController2>();

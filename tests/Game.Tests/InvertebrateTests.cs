@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J21 earthworm lesson, J22 videos, J23 card sort, J24 tomato game, J25 invertebrate quiz.</summary>
+/// <summary>Earthworm lesson, videos, card sort, tomato game, invertebrate quiz.</summary>
 public class InvertebrateTests : World {
 	public InvertebrateTests() {
 		FirstScreenScript.SetScreen2 = ScreenTwo.SetScreen3 = Screen3.setInsectsScene = false;
@@ -14,7 +14,7 @@ public class InvertebrateTests : World {
 	}
 
 
-	// ---- J21 ----
+	// ---- earthworm lesson ----
 	GameObject[] screens, worms, zooms;
 	AudioSource[] dialogues;
 	animationEventScript events;
@@ -138,7 +138,7 @@ public class InvertebrateTests : World {
 		Assert.False(t[0].activeSelf); Assert.True(t[1].activeSelf);
 	}
 
-	// ---- J22 ----
+	// ---- videos ----
 	[Fact]
 	public void VideosPlaySnailEarthwormAndAntInOrderThenTheFourthScene() {
 		MainCamera();
@@ -180,7 +180,7 @@ public class InvertebrateTests : World {
 		Assert.False(swap.Snail.activeSelf); Assert.True(swap.Earthworm.activeSelf);
 	}
 
-	// ---- J23 ----
+	// ---- card sort ----
 	// Deck order C1..C9 turns up ob1, ob6, ob4, ob7, ob8, ob3, ob2, ob9, ob5; ob1-4 and ob8 are insects.
 	static readonly int[] deck = { 1, 6, 4, 7, 8, 3, 2, 9, 5 };
 	GameObject[] cards, obs;
@@ -275,7 +275,7 @@ public class InvertebrateTests : World {
 		Assert.Equal(0, PlayerPrefs.GetInt("Tinv", -1));
 	}
 
-	// ---- J24 ----
+	// ---- tomato game ----
 	GameObject game, afterGame;
 	dynamic[] rounds;
 
@@ -367,7 +367,7 @@ public class InvertebrateTests : World {
 		Assert.Equal(0, HiddenCollider.VertScore);
 	}
 
-	// ---- J25 ----
+	// ---- invertebrate quiz ----
 	MCQ1 q1; Mcq2 q2; TF tf;
 
 	void Quiz() {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 login and sign-up, J2 marks upload and offline re-sync, through the server stand-in.</summary>
+/// <summary>Login and sign-up, marks upload and offline re-sync, through the server stand-in.</summary>
 public class LoginAndMarksTests : World {
 	public LoginAndMarksTests() {
 		Login.uname = string.Empty;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J6 unit map, J7 topic menu and locks, J8 activity and assessment hosts, J9 end buttons.</summary>
+/// <summary>Unit map, topic menu and locks, activity and assessment hosts, end buttons.</summary>
 public class NavigationTests : World {
 	public NavigationTests() {
 		Data_passing.unit = 0; Data_passing.topic = 0; Data_passing.current_sub_topic = "";
@@ -17,7 +17,7 @@ public class NavigationTests : World {
 	static void Pan(float x0, float x1) { Host.MouseMove(x0, 700); Host.Frame(); Host.Drag(x0, 700, x1, 700); }
 	static float X(GameObject g) { return g.transform.position.x; }
 
-	// ---- J6 unit map ----
+	// ---- unit map ----
 	GameObject Map(float x = 0) {
 		var cam = MainCamera(x);
 		cam.AddComponent<Camra_move_mouse>();
@@ -94,7 +94,7 @@ public class NavigationTests : World {
 		Assert.Equal(1000, X(cam));
 	}
 
-	// ---- J7 topic menu and locks ----
+	// ---- topic menu and locks ----
 	static GameObject Tile(string name, GameObject parent, float x, float y, string tag = null, float alpha = 1) {
 		var t = Tappable(name, x, y, 100, tag, parent);
 		t.AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
@@ -274,7 +274,7 @@ public class NavigationTests : World {
 		Assert.True(Topic_controller.chapter_complete);
 	}
 
-	// ---- J8 activity and assessment hosts ----
+	// ---- activity and assessment hosts ----
 	[Fact]
 	public void ActivityIsMadeForTheTopicAndPlayAgainRemakesIt() {
 		MainCamera();
@@ -376,7 +376,7 @@ public class NavigationTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	// ---- J9 end buttons ----
+	// ---- end buttons ----
 	[Fact]
 	public void EndButtonsOpenTheStorePageTheAssessmentTheContentOrReplay() {
 		MainCamera();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J26 flowering plants, J27 living or non-living, J28 seeds, J29 plants explore and sort.</summary>
+/// <summary>Flowering plants, living or non-living, seeds, plants explore and sort.</summary>
 public class PlantTests : World {
 	public PlantTests() {
 		Assesment.b_score = 32; Assesment.act_complete = false; breng_assessment.click = false;
@@ -22,7 +22,7 @@ public class PlantTests : World {
 		return p;
 	}
 
-	// ---- J27 ----
+	// ---- living or non-living ----
 	Assesment LivingQuiz(out TextMesh verdict, params string[] steps) {
 		MainCamera();
 		var text = Obj("verdict"); verdict = text.AddComponent<TextMesh>();
@@ -96,7 +96,7 @@ public class PlantTests : World {
 		Assert.Equal(32, Assesment.b_score);
 	}
 
-	// ---- J29 ----
+	// ---- plants explore and sort ----
 	static readonly string[] barNames = { "no_of_petals 3", "no_of_petals 4&5", "broad", "narrow", "parallel", "Network", "Monocot", "Dicot" };
 
 	scene3_script Sort(out GameObject next, out GameObject bars) {
@@ -204,7 +204,7 @@ public class PlantTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	// ---- J26 ----
+	// ---- flowering plants ----
 	[Fact]
 	public void FloweringLessonVisitsEachPlantOnceThenAsksForTheAssessment() {
 		MainCamera();
@@ -253,7 +253,7 @@ public class PlantTests : World {
 		Assert.Empty(Host.errors);
 	}
 
-	// ---- J28 ----
+	// ---- seeds ----
 	[Fact]
 	public void SeedsOpenEachPlantsSeedAndPartsThenTheSummaryTurnsItsPage() {
 		MainCamera();

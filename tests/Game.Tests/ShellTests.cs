@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J3 intro, J4 pause, J5 quit dialog.</summary>
+/// <summary>Intro, pause, quit dialog.</summary>
 public class ShellTests : World {
 	main Intro(out GameObject[] scenes, out GameObject planet, out GameObject playpause) {
 		MainCamera();

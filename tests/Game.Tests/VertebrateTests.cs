@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J14 vertebrates activity, J15 vertebrates assessment, J16 animal story.</summary>
+/// <summary>Vertebrates activity, vertebrates assessment, animal story.</summary>
 public class VertebrateTests : World {
 	public VertebrateTests() {
 		vertibrates_act.hit_bool = vertibrates_act.hit_frog = false;
@@ -24,7 +24,7 @@ public class VertebrateTests : World {
 		Host.MouseMove(q.x, q.y); Host.Frame();
 	}
 
-	// ---- J14: animals 0 goat, 1 crocodile, 2 fish, 3 frog, 4 pigeon; slot 5 is the frog's second habitat ----
+	// ---- vertebrates activity: animals 0 goat, 1 crocodile, 2 fish, 3 frog, 4 pigeon; slot 5 is the frog's second habitat ----
 	vertibrates_act v;
 	readonly GameObject[] slots = new GameObject[6], spots = new GameObject[5];
 	GameObject next, next2;
@@ -152,7 +152,7 @@ public class VertebrateTests : World {
 		Assert.Equal("Assesment", Host.LastLoaded);
 	}
 
-	// ---- J15 ----
+	// ---- vertebrates assessment ----
 	Drag_drop2 q;
 	GameObject root;
 
@@ -229,7 +229,7 @@ public class VertebrateTests : World {
 		Assert.Empty(server.marks);
 	}
 
-	// ---- J16 ----
+	// ---- animal story ----
 	AnimalFirst af;
 	ControllerScript ctl;
 	SecondScreenScript sec;
