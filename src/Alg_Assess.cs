@@ -154,7 +154,7 @@ public class Alg_Assess : MonoBehaviour {
         if (sound_play == false)
         {
             inst_text.SetActive(false);
-            yield return new WaitForSeconds(a[0].GetComponent<AudioSource>().clip.length);
+            yield return new WaitForSeconds(a[0].clip.length);
             assess_obj[10].GetComponent<Animator>().enabled = false;
             inst_text.SetActive(true);
             inst_text.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text = "Tap on the LIGHT button";

@@ -75,7 +75,7 @@ public class Drag_drop2 : MonoBehaviour {
 					other_objects[current_index].SetActive(true);
 					drag_objects[current_index].SetActive(false);
 					counter[0] +=1;
-					as1[0].GetComponent<AudioSource>().Play();
+					as1[0].Play();
 					current_index = 0;
 					collision_check = false;
 					// Completion fires once counter[0] reaches correct_numers; the hit only needs

@@ -227,7 +227,7 @@ public class Generic_act_handler : MonoBehaviour {
 			
 			act_dailogues[indexer[2]].SetActive(true);
 			// Waits for the dialogue clip to finish, plus 5 seconds.
-			yield return new WaitForSeconds(act_dailogues[indexer[2]].GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length + 5);
+			yield return new WaitForSeconds(act_dailogues[indexer[2]].GetComponent<AudioSource>().clip.length + 5);
 			act_dailogues[indexer[2]].SetActive(false);
 			if(act_objects[indexer[1]].gameObject.transform.childCount == 1){
 				act_objects[indexer[1]].gameObject.transform.FindChild("New Text").gameObject.SetActive(false);

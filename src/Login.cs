@@ -47,7 +47,7 @@ public class Login : MonoBehaviour {
 		PlayerPrefs.Save ();
 		Data_passing.game_play = 0;
 		Fontstyle1.fontSize = (int)(0.019f * Screen.width);
-		Fontsize = 0.024f * (float)Screen.width;
+		Fontsize = 0.024f * Screen.width;
 		Fontstyle.fontSize = (int)Fontsize;
 		textArea.fontSize = (int)Fontsize;
 		Fontstyle.onNormal.textColor = Color.yellow;
@@ -225,7 +225,6 @@ public class Login : MonoBehaviour {
 				PlayerPrefs.SetString ("std_id", hs_post.text.TrimEnd());
 				PlayerPrefs.Save ();
 				print ((PlayerPrefs.GetString ("std_id")) + "walamba");
-				PlayerPrefs.SetString ("username", uname);
 				PlayerPrefs.SetString ("username", uname);
 				// The password is not kept on the device: check_save and the username let a
 				// returning user in.

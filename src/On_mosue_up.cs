@@ -50,7 +50,7 @@ public class On_mosue_up : MonoBehaviour {
 		if(gameObject.GetComponent<Collider2D>().name=="Label1_chromo"&&back){
 			back_tweening(gameObject,GetComponent<Collider2D>().name);
 			timer_star=true;
-		     gameObject.transform.localScale=(Vector2)new Vector2(1,1);
+		     gameObject.transform.localScale=new Vector2(1,1);
 			print ("label1 move back"+timer);
 		      // The 0 to 0.1 second window starts the return tween once; the timer is not reset
 		      // between these two steps.
@@ -96,7 +96,7 @@ public class On_mosue_up : MonoBehaviour {
 				GetComponent<Collider2D>().enabled=false; // disable thye colider to drag
 				// Both axes take the current x scale times 1.5, so a label at scale 1 tweens to
 				// 1.5 by 1.5 over 0.8 seconds.
-				id = LeanTween.scale (gameObject, (Vector2)(new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f), 0.8f).id;
+				id = LeanTween.scale (gameObject, new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f, 0.8f).id;
 				LeanTween.moveLocal (gameObject, new Vector3 (-850, 433, -1), 1); // move to the specified point
 				LeanTween.alpha(line[0],0,0.5f); // alpha decrease means transparnctly increase
 
@@ -116,7 +116,7 @@ public class On_mosue_up : MonoBehaviour {
 		case "Label2_flag":
 			if (timer > 0 && timer < 0.2f) {
 				GetComponent<Collider2D>().enabled=false; // disable thye colider to drag
-				id = LeanTween.scale (gameObject, (Vector2)(new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f), 0.8f).id;
+				id = LeanTween.scale (gameObject, new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f, 0.8f).id;
 				LeanTween.moveLocal (gameObject, new Vector3 (-850, 433, -1), 1); // move to the specified point
 				LeanTween.alpha(line[1],0,0.5f); // alpha decrease means transparnctly increase
 			} else if (timer>1 && timer<2) {
@@ -132,7 +132,7 @@ public class On_mosue_up : MonoBehaviour {
 		case "Label3_membrane":
 			if (timer > 0 && timer < 0.2f) {
 				GetComponent<Collider2D>().enabled=false; // disable thye colider to drag
-				id = LeanTween.scale (gameObject, (Vector2)(new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f), 0.8f).id;
+				id = LeanTween.scale (gameObject, new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f, 0.8f).id;
 				LeanTween.moveLocal (gameObject, new Vector3 (-850, 433, -1), 1); // move to the specified point
 				LeanTween.alpha(line[2],0,0.5f); // alpha decrease means transparnctly increase
 			} else if (timer>1 && timer<2) {
@@ -148,7 +148,7 @@ public class On_mosue_up : MonoBehaviour {
 		case "Label4_cellwall":
 			if (timer > 0 && timer < 0.2f) {
 				GetComponent<Collider2D>().enabled=false; // disable thye colider to drag
-				id = LeanTween.scale (gameObject, (Vector2)(new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f), 0.8f).id;
+				id = LeanTween.scale (gameObject, new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f, 0.8f).id;
 				LeanTween.moveLocal (gameObject, new Vector3 (-850, 433, -1), 1); // move to the specified point
 				LeanTween.alpha(line[3],0,0.5f); // alpha decrease means transparnctly increase
 			} else if (timer>1 && timer<2) {
@@ -164,7 +164,7 @@ public class On_mosue_up : MonoBehaviour {
 		case "Label5_caps":
 			if (timer > 0 && timer < 0.2f) {
 				GetComponent<Collider2D>().enabled=false; // disable thye colider to drag
-				id = LeanTween.scale (gameObject, (Vector2)(new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f), 0.8f).id;
+				id = LeanTween.scale (gameObject, new Vector2 (gameObject.transform.localScale.x, gameObject.transform.localScale.x) * 1.5f, 0.8f).id;
 				LeanTween.moveLocal (gameObject, new Vector3 (-850, 433, -1), 1); // move to the specified point
 				LeanTween.alpha(line[4],0,0.5f); // alpha decrease means transparnctly increase
 			} else if (timer>1 && timer<2) {
@@ -201,7 +201,7 @@ public class On_mosue_up : MonoBehaviour {
 			timer_star = true;
 			// The scale is set straight back to 1 by 1 without a tween, while the position is
 			// tweened home.
-			gameObject.transform.localScale=(Vector2)new Vector2(1,1);
+			gameObject.transform.localScale=new Vector2(1,1);
 			print ("label1 move back"+timer);
 			if(timer>0 && timer<0.1f){
 				LeanTween.moveLocal(gameObject,init_pos,0.5f);// back to the original position
@@ -228,7 +228,7 @@ public class On_mosue_up : MonoBehaviour {
 			white_line [1].transform.GetChild (1).gameObject.GetComponent<SpriteRenderer> ().color = new Color (w_line_child_1.r, w_line_child_1.g, w_line_child_1.b, 0);
 			discr [1].SetActive (false); // discription of the vlue
 			timer_star = true;
-			gameObject.transform.localScale=(Vector2)new Vector2(1,1);
+			gameObject.transform.localScale=new Vector2(1,1);
 			print ("label1 move back"+timer);
 			if(timer>0 && timer<0.1f){
 				LeanTween.moveLocal(gameObject,init_pos,0.5f);

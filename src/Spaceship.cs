@@ -70,7 +70,7 @@ public class Spaceship : MonoBehaviour {
 		// The second sound may start only during 11 to 11.2 seconds and only if it is not playing
 		// already.
 		if(t>=11f && t<11.3f){ // scale down the spaceship
-			spacechip.transform.localScale=(Vector2)new Vector2(0.1f,0.1f);// make it more smaller
+			spacechip.transform.localScale=new Vector2(0.1f,0.1f);// make it more smaller
 			if(space_audio[1].isPlaying==false&& t<11.2f){
 				space_audio[1].Play();
 			}

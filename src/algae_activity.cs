@@ -46,7 +46,7 @@ public class algae_activity : MonoBehaviour {
 		// Animation_Algae raises this flag once; clearing it here keeps the first dialogue from
 		// restarting each frame.
 		if (Animation_Algae.anim_stop) {
-			dialgues [0].GetComponent<AudioSource> ().Play ();
+			dialgues [0].Play ();
             print("ss");
 			timer_start = true;
 			Animation_Algae.anim_stop = false;

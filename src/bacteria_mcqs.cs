@@ -265,7 +265,7 @@ public class bacteria_mcqs : MonoBehaviour
                     {
                         question++;
                         mcqs[question].SetActive(true);
-                        if (mcqs[question].gameObject.name.Contains("finish") && mcqs[question].gameObject.name.Contains("finish"))
+                        if (mcqs[question].gameObject.name.Contains("finish"))
                         {
                             print("finish");
                             for (int i = 0; i < 3; i++)
@@ -368,7 +368,7 @@ public class bacteria_mcqs : MonoBehaviour
             {
                 question++;
                 mcqs[question].SetActive(true);
-                if (mcqs[question].gameObject.name.Contains("finish") && mcqs[question].gameObject.name.Contains("finish"))
+                if (mcqs[question].gameObject.name.Contains("finish"))
                 {
                     print("finish");
                     for (int i = 0; i < 3; i++)

@@ -18,7 +18,7 @@ public class bullet : MonoBehaviour {
 	{
 		if(other.gameObject.tag=="bad")
 		{	other.GetComponent<Collider2D>().enabled=true;
-			GameObject explosion_ani=Instantiate(explosion,other.GetComponent<Collider2D>().transform.position,Quaternion.identity) as GameObject;
+			GameObject explosion_ani=Instantiate(explosion,other.transform.position,Quaternion.identity) as GameObject;
 
 
 			if(code!="scene9"){

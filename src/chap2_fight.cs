@@ -215,7 +215,7 @@ public class chap2_fight : MonoBehaviour {
 	}
 	void delay2(){
 		dialogue2.SetActive(true);
-		Invoke("finish",dialogue2.transform.FindChild("dialogue").GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length);
+		Invoke("finish",dialogue2.transform.FindChild("dialogue").GetComponent<AudioSource>().clip.length);
 	}
 	void selection(int selection)
 	{

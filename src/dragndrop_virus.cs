@@ -127,13 +127,13 @@ public class dragndrop_virus : MonoBehaviour
       d1 = dialogues.transform.FindChild(dialogue_name).gameObject;
     }
 
-    dialogue_time = d1.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
+    dialogue_time = d1.GetComponent<AudioSource>().clip.length;
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(true);
 
 
     // Waits for the clip plus one second, e.g. a 4.5 second clip holds the dialogue for 5.5
     // seconds.
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(false);
 
     spriteRenderer = shoot_items.GetComponent<SpriteRenderer>();

@@ -51,7 +51,7 @@ public class main_script_mono : MonoBehaviour {
 	
     	no_of_dialogues = 9;
     	dialogue_bool = new int[no_of_dialogues];
-		for(int i = 0; i < 9; i++) {
+		for(int i = 0; i < no_of_dialogues; i++) {
 			dialogue_bool[i] = 0;
 		}
 		dialogue_playing = false;
@@ -100,7 +100,7 @@ public class main_script_mono : MonoBehaviour {
 		GameObject dialogue = dialogues.transform.GetChild(dialogue_no).gameObject;
 		// Wait time comes from the first child's audio clip, so that child must carry an
 		// AudioSource with a clip.
-		dialogue_time = dialogue.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
+		dialogue_time = dialogue.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
 		
 		// One extra second after the clip, for example a 4.2 s clip keeps the dialogue visible for
 		// 5.2 s.

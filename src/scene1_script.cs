@@ -31,9 +31,9 @@ public class scene1_script : MonoBehaviour
     dialogues.transform.GetChild(dialogue_no).gameObject.SetActive(true);
     GameObject d1 = dialogues.transform.GetChild(dialogue_no).gameObject;
     // Each dialogue object keeps its AudioSource on its first child.
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
     // Waits the clip length plus one second before hiding the dialogue.
-    yield return new WaitForSeconds((float) dialogue_time + 1.0f);
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.GetChild(dialogue_no).gameObject.SetActive(false);
 
     //  if dialogue 1, play dialogue 2
@@ -41,8 +41,8 @@ public class scene1_script : MonoBehaviour
     {
       dialogues.transform.GetChild(1).gameObject.SetActive(true);
       d1 = dialogues.transform.GetChild(1).gameObject;
-      dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-      yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+      dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+      yield return new WaitForSeconds(dialogue_time + 1.0f);
       dialogues.transform.GetChild(1).gameObject.SetActive(false);
     }
     dialogue_playing = false;

@@ -34,8 +34,8 @@ public class scene2_chap3 : MonoBehaviour
     d1.SetActive(true);
 
     // The AudioSource sits on the dialogue's first child; waits its length plus one second.
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     d1.SetActive(false);
 
     //second dialogue 
@@ -44,8 +44,8 @@ public class scene2_chap3 : MonoBehaviour
 
     d1.SetActive(true);
 
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     d1.SetActive(false);
     dialogue_playing = false;
 

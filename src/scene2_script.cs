@@ -139,7 +139,7 @@ public class scene2_script : MonoBehaviour
         }
 
 
-        dialogue_time = dd.gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
+        dialogue_time = dd.gameObject.GetComponent<AudioSource>().clip.length;
         yield return new WaitForSeconds(dialogue_time+1);
         dialogues.transform.GetChild(dialogue_no).gameObject.SetActive(false);
         if(dialogue_no == 4) {

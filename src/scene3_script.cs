@@ -214,7 +214,7 @@ public class scene3_script : MonoBehaviour {
 				} else {
 						dd = dialogues.transform.GetChild (dialogue_no).gameObject;	
 				}
-		dialogue_time = dd.gameObject.GetComponent<AudioSource> ().GetComponent<AudioSource>().clip.length;
+		dialogue_time = dd.gameObject.GetComponent<AudioSource> ().clip.length;
 		yield return new WaitForSeconds (dialogue_time+1); 
 		dialogues.transform.GetChild (dialogue_no).gameObject.SetActive (false);
 		// After the opening the pupil is shown the tap-a-plant hint; after a plant dialogue, the

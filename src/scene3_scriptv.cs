@@ -89,8 +89,8 @@ public class scene3_scriptv : MonoBehaviour
 
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(true);
     d1 = dialogues.transform.FindChild(dialogue_name).gameObject;
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(false);
     dialogue_playing = false;
 
@@ -98,8 +98,8 @@ public class scene3_scriptv : MonoBehaviour
     dialogue_name = "Dialogue37";
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(true);
     d1 = dialogues.transform.FindChild(dialogue_name).gameObject;
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(false);
     dialogue_playing = false;
 
@@ -108,16 +108,16 @@ public class scene3_scriptv : MonoBehaviour
     dialogue_name = "Dialogue37_1";
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(true);
     d1 = dialogues.transform.FindChild(dialogue_name).gameObject;
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(false);
     dialogue_playing = false;
 
     dialogue_name = "Dialogue38";
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(true);
     d1 = dialogues.transform.FindChild(dialogue_name).gameObject;
-    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length;
-    yield return new WaitForSeconds((float)dialogue_time + 1.0f);
+    dialogue_time = d1.transform.GetChild(0).gameObject.GetComponent<AudioSource>().clip.length;
+    yield return new WaitForSeconds(dialogue_time + 1.0f);
     dialogues.transform.FindChild(dialogue_name).gameObject.SetActive(false);
     dialogue_playing = false;
 

@@ -285,8 +285,8 @@ public class vertibrates_act : MonoBehaviour
 				}
 				yield return new WaitForSeconds (2f);
 				dialgues [d].SetActive (true);
-				print("d"+dialgues[d].GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length);
-				yield return new WaitForSeconds(dialgues[d].GetComponent<AudioSource>().GetComponent<AudioSource>().clip.length);
+				print("d"+dialgues[d].GetComponent<AudioSource>().clip.length);
+				yield return new WaitForSeconds(dialgues[d].GetComponent<AudioSource>().clip.length);
 				for(int i=0;i<dialgues[d].transform.childCount;i++){
 					if(dialgues [d].transform.GetChild (i).gameObject.name.Contains("ma")){
 						dialgues [d].transform.GetChild (i).gameObject.SetActive (false);
