@@ -6,33 +6,31 @@ public class Maze_Anim : MonoBehaviour {
 	public GameObject[] enemy;
 	public int current_state_track,current_state_cross,current_state_gr,i;
 	public int state;
-	private int temp,temp1,temp2;
+	private int tracks_left;
 
 	void Awake(){
 		state=PlayerPrefs.GetInt ("state_maze");
 		current_state_track = PlayerPrefs.GetInt ("track");
 		current_state_cross = PlayerPrefs.GetInt ("cross");
 		current_state_gr = PlayerPrefs.GetInt ("tick");
-		temp = current_state_track;
-		temp1 = current_state_cross;
-		temp2 = current_state_gr;
-		print ("curt track" + temp + temp1+temp2);
-		while (temp > 0) {
+		tracks_left = current_state_track;
+		print ("curt track" + tracks_left + current_state_cross+current_state_gr);
+		while (tracks_left > 0) {
 			print ("in while");
-			for (int j = 0; j < red_track [temp-1].transform.childCount; j++) {
+			for (int j = 0; j < red_track [tracks_left-1].transform.childCount; j++) {
 				print ("child active");
-				red_track [temp-1].transform.GetChild (j).gameObject.SetActive (true);
+				red_track [tracks_left-1].transform.GetChild (j).gameObject.SetActive (true);
 			}
-			temp--;
+			tracks_left--;
 		}
-		if (temp1 > 0) {
-			for (int j = 0; j < temp1; j++) {
+		if (current_state_cross > 0) {
+			for (int j = 0; j < current_state_cross; j++) {
 				print ("child active");
 				red_cross [j].gameObject.SetActive (true);
 			}
 		}
-		if (temp2 > 0) {
-			for (int j = 0; j < temp2; j++) {
+		if (current_state_gr > 0) {
+			for (int j = 0; j < current_state_gr; j++) {
 				print ("child active");
 				green_tick [j].gameObject.SetActive (true);
 			}
