@@ -344,8 +344,8 @@ public class InvertebrateTests : World {
 		Host.Seconds(8.5f);
 		Host.Click(Tomato(rounds[1].Tomatoes1, 0));
 		Host.Seconds(0.6f);
-		Assert.Equal("1", (string)rounds[1].scoreText2.text);
-		Assert.Equal("1", (string)rounds[1].scoreText.text);
+		Assert.Equal("1", rounds[1].scoreText2.text);
+		Assert.Equal("1", rounds[1].scoreText.text);
 		Host.Seconds(70);
 		Assert.True(afterGame.activeSelf); Assert.False(game.activeSelf);
 		Assert.Equal(1f, marks_calc_fungy.vert); Assert.Equal(1f, marks_calc_fungy.invert);
@@ -361,7 +361,7 @@ public class InvertebrateTests : World {
 			Host.Click(Tomato(i < 6 ? rounds[0].Tomatoes1 : rounds[0].Tomatoes2, i % 6));
 			Host.Seconds(0.6f);
 		}
-		Assert.Equal("0", (string)rounds[0].TomatoText.text);
+		Assert.Equal("0", rounds[0].TomatoText.text);
 		Host.Seconds(2);
 		Assert.True(rounds[1].gameObject.activeInHierarchy);
 		Assert.Equal(0, HiddenCollider.VertScore);
