@@ -10,7 +10,7 @@ public class Act_flipndrag : MonoBehaviour {
 	static public bool next_card = false;
 	public static float[] marks;
 	public static int mistake_counter;
-	private bool b;
+	private bool instructions_hidden;
 
 	void Start () {
 	}
@@ -25,7 +25,7 @@ public class Act_flipndrag : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After t seconds, hides both instruction objects and sets b. inst_f needs at least two
+	/// After t seconds, hides both instruction objects and sets instructions_hidden. inst_f needs at least two
 	/// entries.
 	/// </summary>
 	IEnumerator yeild_wait(float t) 
@@ -33,7 +33,7 @@ public class Act_flipndrag : MonoBehaviour {
 		yield return new WaitForSeconds(t);
 		inst_f[0].SetActive(false);
 		inst_f[1].SetActive(false);
-		b = true;
+		instructions_hidden = true;
 	}
 
 

@@ -14,7 +14,7 @@ public class Alg_Assess : MonoBehaviour {
     public static int light_counter=0,shade_counter=0;
     bool sound_play=true;
     public GameObject next_assess;
-    AudioSource[] a;
+    AudioSource[] sounds;
     public GameObject inst_text;
     float pos1;
     public GameObject current_assess;
@@ -24,7 +24,7 @@ public class Alg_Assess : MonoBehaviour {
         StartCoroutine(colideron());
         // Index 10 holds the narrator, with clip 0 as the shade prompt and clip 1 as the closing
         // line.
-        a = assess_obj[10].GetComponents<AudioSource>();
+        sounds = assess_obj[10].GetComponents<AudioSource>();
         pos1 = assess_obj[1].transform.localPosition.y;
 	}
 	
@@ -35,7 +35,7 @@ public class Alg_Assess : MonoBehaviour {
         if (shade_counter >= 3)
         {
             print("2count");
-            if (!a[0].isPlaying&&sound_play)
+            if (!sounds[0].isPlaying&&sound_play)
             {
                 
                 assess_obj[6].SetActive(true);
@@ -44,7 +44,7 @@ public class Alg_Assess : MonoBehaviour {
 
 
                assess_obj[10].GetComponent<Animator>().enabled = true;
-                a[0].Play();
+                sounds[0].Play();
                 sound_play = false;
                 StartCoroutine(colideron());
             }
@@ -138,11 +138,11 @@ public class Alg_Assess : MonoBehaviour {
     {
         yield return new WaitForSeconds(3);
         assess_obj[11].GetComponent<Animator>().enabled = true;
-        print("yeild caal"+a[1].GetComponent<AudioSource>().clip.length);
+        print("yeild caal"+sounds[1].GetComponent<AudioSource>().clip.length);
         assess_obj[10].GetComponent<Animator>().enabled = true;
-        a[1].Play();
+        sounds[1].Play();
         // Waits for the whole closing clip, then three seconds more, before moving on.
-        yield return new WaitForSeconds(a[1].clip.length);
+        yield return new WaitForSeconds(sounds[1].clip.length);
         Invoke("delay", 3);
     }
     /// <summary>
@@ -154,7 +154,7 @@ public class Alg_Assess : MonoBehaviour {
         if (sound_play == false)
         {
             inst_text.SetActive(false);
-            yield return new WaitForSeconds(a[0].clip.length);
+            yield return new WaitForSeconds(sounds[0].clip.length);
             assess_obj[10].GetComponent<Animator>().enabled = false;
             inst_text.SetActive(true);
             inst_text.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text = "Tap on the LIGHT button";

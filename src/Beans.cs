@@ -15,8 +15,8 @@ public class Beans : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetMouseButtonUp (0)  && Play_pause.pause_bool == false) {
-			Vector2 moven = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			RaycastHit2D hit = Physics2D.Raycast (moven, Vector2.zero);
+			Vector2 touchPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			RaycastHit2D hit = Physics2D.Raycast (touchPosition, Vector2.zero);
 			if (hit.collider != null) {
 
 				if (hit.collider.name == "beans") {

@@ -13,7 +13,7 @@ public class DragRelease : MonoBehaviour {
 	private Vector2 mushroomLoc = new Vector2 (-398, 332);
 	private Vector2 penLoc = new Vector2 (-21,332);
 	private Vector2 breadLoc = new Vector2 (354,332);
-	private Vector2 greeLoc = new Vector2 (-369,22);
+	private Vector2 greenTreeLoc = new Vector2 (-369,22);
 	private Vector2 pondLoc = new Vector2 (-3,22);
 	private Vector2 flowerloc = new Vector2 (369,22);
 	private Vector2 imacloc = new Vector2 (-376,-318);
@@ -61,7 +61,7 @@ public class DragRelease : MonoBehaviour {
 				
 			}
 			else if(hit.collider.name=="GreenTree"){
-				LeanTween.move(hit.collider.gameObject, greeLoc, 0.5f);
+				LeanTween.move(hit.collider.gameObject, greenTreeLoc, 0.5f);
 			}
 			else if(hit.collider.name=="PondWater"){
 				LeanTween.move(hit.collider.gameObject, pondLoc, 0.5f);

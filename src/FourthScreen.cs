@@ -18,7 +18,7 @@ public class FourthScreen : MonoBehaviour
 
     public GameObject current;
     public GameObject next;
-    private GameObject GetObject;
+    private GameObject lastOpenedAnimal;
 
     private int animalsCount;
     private bool activateClick = true;
@@ -66,9 +66,9 @@ public class FourthScreen : MonoBehaviour
                     // 1.0). All are eased back to 1.0 by RevertScale after 3 s.
                     LeanTween.scale(this.frog2, new Vector2(1.7f, 1.7f), 2.0f).setEase(LeanTweenType.easeOutQuart);
 
-                    // GetObject holds the last opened animal so the delayed RevertScale knows
+                    // lastOpenedAnimal holds the last opened animal so the delayed RevertScale knows
                     // which one to shrink.
-                    GetObject = frog2;
+                    lastOpenedAnimal = frog2;
                     Invoke("ClickActivate", 6);
                     Invoke("RevertScale", 3);
 
@@ -92,7 +92,7 @@ public class FourthScreen : MonoBehaviour
                     this.fish2.SetActive(true);
                     LeanTween.scale(this.fish2, new Vector2(1.4f, 1.4f), 2.0f).setEase(LeanTweenType.easeOutQuart);
 
-                    GetObject = fish2;
+                    lastOpenedAnimal = fish2;
                     Invoke("ClickActivate", 6);
                     Invoke("RevertScale", 3);
 
@@ -114,7 +114,7 @@ public class FourthScreen : MonoBehaviour
                     this.turtle2.SetActive(true);
                     LeanTween.scale(this.turtle2, new Vector2(1.0f, 1.0f), 2.0f).setEase(LeanTweenType.easeOutQuart);
 
-                    GetObject = turtle2;
+                    lastOpenedAnimal = turtle2;
                     Invoke("ClickActivate", 5);
                     Invoke("RevertScale", 3);
 
@@ -136,7 +136,7 @@ public class FourthScreen : MonoBehaviour
                     this.bird2.SetActive(true);
                     LeanTween.scale(this.bird2, new Vector2(1.0f, 1.0f), 2.0f).setEase(LeanTweenType.easeOutQuart);
 
-                    GetObject = bird2;
+                    lastOpenedAnimal = bird2;
                     Invoke("ClickActivate", 5);
                     Invoke("RevertScale", 3);
 
@@ -152,9 +152,9 @@ public class FourthScreen : MonoBehaviour
     /// </summary>
     private void RevertScale()
     {
-        if (GetObject != null)
+        if (lastOpenedAnimal != null)
         {
-            LeanTween.scale(GetObject, new Vector2(1.0f, 1.0f), 2.0f).setEase(LeanTweenType.easeOutQuart);
+            LeanTween.scale(lastOpenedAnimal, new Vector2(1.0f, 1.0f), 2.0f).setEase(LeanTweenType.easeOutQuart);
         }
     }
 

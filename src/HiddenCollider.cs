@@ -65,13 +65,13 @@ public TextMesh scoreText2;
         tomatoSplash.SetActive(false);
     }
 
-    void animateObjects(GameObject FirstObject)
+    void animateObjects(GameObject item)
     {
         // Each item moves in over 5 s, then leaves after an 8 s delay over 4 s.
-        LeanTween.move(FirstObject, new Vector2(-6f, 408f), 5.000f, new object[] { "delay", 0f });
-        if (FirstObject != null)
+        LeanTween.move(item, new Vector2(-6f, 408f), 5.000f, new object[] { "delay", 0f });
+        if (item != null)
         {
-            LeanTween.move(FirstObject, new Vector2(-1300f, 408f), 4.000f, new object[] { "delay", 8f });
+            LeanTween.move(item, new Vector2(-1300f, 408f), 4.000f, new object[] { "delay", 8f });
         }
      
     }

@@ -68,12 +68,12 @@ public class HiddenCollider2 : MonoBehaviour
     /// <summary>
     /// Moves an item to the centre over 5 s, then off to the left after an 8 s delay.
     /// </summary>
-    void animateObjects(GameObject FirstObject)
+    void animateObjects(GameObject item)
     {
-        LeanTween.move(FirstObject, new Vector2(-6f, 408f), 5.000f, new object[] { "delay", 0f });
-        if (FirstObject != null)
+        LeanTween.move(item, new Vector2(-6f, 408f), 5.000f, new object[] { "delay", 0f });
+        if (item != null)
         {
-            LeanTween.move(FirstObject, new Vector2(-1300f, 408f), 4.000f, new object[] { "delay", 8f });
+            LeanTween.move(item, new Vector2(-1300f, 408f), 4.000f, new object[] { "delay", 8f });
         }
 
     }

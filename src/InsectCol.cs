@@ -10,14 +10,14 @@ using UnityEngine.UI;
 public class InsectCol : MonoBehaviour {
     public GameObject current;
     public GameObject next;
-    private AudioSource[] a;
+    private AudioSource[] sounds;
     private  int index =  0;
 	string score33Url    = "http://scores.example/score_invertebrates.php?";
 
 	// Use this for initialization
 	void Start () {
         // Needs two AudioSources: index 0 plays for a correct drop, index 1 for a wrong one.
-        a = GetComponents<AudioSource>();
+        sounds = GetComponents<AudioSource>();
     }
 
     // Update is called once per frame
@@ -33,7 +33,7 @@ public class InsectCol : MonoBehaviour {
             // then cleared.
             if(!FlipCards.mistake)
             {
-                a[0].Play();
+                sounds[0].Play();
 
             }
 
@@ -53,7 +53,7 @@ public class InsectCol : MonoBehaviour {
         {
             if (!FlipCards.mistake)
             {
-                a[0].Play();
+                sounds[0].Play();
 
             }
             FlipCards.placed2 = true;
@@ -68,7 +68,7 @@ public class InsectCol : MonoBehaviour {
         {
             if (!FlipCards.mistake)
             {
-                a[0].Play();
+                sounds[0].Play();
 
             }
             FlipCards.placed3 = true;
@@ -82,7 +82,7 @@ public class InsectCol : MonoBehaviour {
         {
             if (!FlipCards.mistake)
             {
-                a[0].Play();
+                sounds[0].Play();
 
             }
             FlipCards.placed4 = true;
@@ -96,7 +96,7 @@ public class InsectCol : MonoBehaviour {
         {
             if (!FlipCards.mistake)
             {
-                a[0].Play();
+                sounds[0].Play();
 
             }
             FlipCards.placed8 = true;
@@ -110,7 +110,7 @@ public class InsectCol : MonoBehaviour {
         // A new if rather than else-if, but the names differ, so at most one branch runs.
         if (coll.gameObject.name == "ob5")
         {
-            a[1].Play();
+            sounds[1].Play();
             FlipCards.mistake = true;
             FlipCards.count_mistakes +=1;
 
@@ -128,7 +128,7 @@ public class InsectCol : MonoBehaviour {
         else if (coll.gameObject.name == "ob6")
         {
             FlipCards.mistake = true;
-            a[1].Play();
+            sounds[1].Play();
             FlipCards.count_mistakes += 1;
             print("collide bhAai");
            
@@ -144,7 +144,7 @@ public class InsectCol : MonoBehaviour {
         else if (coll.gameObject.name == "ob7")
         {
             FlipCards.mistake = true;
-            a[1].Play();
+            sounds[1].Play();
             print("collide bhAai");
             FlipCards.count_mistakes += 1;
 
@@ -158,7 +158,7 @@ public class InsectCol : MonoBehaviour {
         else if (coll.gameObject.name == "ob9")
         {
             FlipCards.mistake = true;
-            a[1].Play();
+            sounds[1].Play();
             print("collide bhAai");
             FlipCards.count_mistakes += 1;
 
@@ -201,12 +201,12 @@ public class InsectCol : MonoBehaviour {
 		print ("mistakes" +FlipCards.count_mistakes);
 		// Score is 9 minus the mistakes, for example 2 mistakes give 7. More than 9 mistakes gives
 		// a negative score.
-		int mm = 9-FlipCards.count_mistakes;
+		int marks = 9-FlipCards.count_mistakes;
 		print ("uploadig"+PlayerPrefs.GetString("std_id"));
 		string post_url = score33Url + "s_id=" + WWW.EscapeURL (PlayerPrefs.GetString ("std_id")) +
 			"&activity=" + WWW.EscapeURL ("Done") +
-			"&q1=" + mm +
-			"&q2=" + mm ;
+			"&q1=" + marks +
+			"&q2=" + marks ;
 
 		WWW hs_post = new WWW(post_url);
 		yield return hs_post;
@@ -216,8 +216,8 @@ public class InsectCol : MonoBehaviour {
 		{
             PlayerPrefs.SetInt("offline_level", 1);
             print("There was an error: " + hs_post.error);
-            PlayerPrefs.SetFloat("Tin_marks1",mm);
-            PlayerPrefs.SetFloat("Tin_marks2",mm);
+            PlayerPrefs.SetFloat("Tin_marks1",marks);
+            PlayerPrefs.SetFloat("Tin_marks2",marks);
             Data_passing.net_bool = false;
             PlayerPrefs.SetInt("Tinv", 0);
             PlayerPrefs.Save();
@@ -232,8 +232,8 @@ public class InsectCol : MonoBehaviour {
 		else {
 
             print("Scorepost" + hs_post.text);
-            PlayerPrefs.SetFloat("Tin_marks1", mm);
-            PlayerPrefs.SetFloat("Tin_marks2", mm);
+            PlayerPrefs.SetFloat("Tin_marks1", marks);
+            PlayerPrefs.SetFloat("Tin_marks2", marks);
             PlayerPrefs.SetInt("offline_level", 0);
             PlayerPrefs.SetInt("Tinv", 1);
             PlayerPrefs.Save();

@@ -20,7 +20,7 @@ public class On_mosue_up : MonoBehaviour {
 	public static bool back=false;
 	private float timer;
 	private bool timer_star;
-	private Color line_disc;
+	private Color line_color;
 	private Vector3 init_pos;
 	void Start () {
 		init_pos = gameObject.transform.localPosition;
@@ -190,9 +190,9 @@ public class On_mosue_up : MonoBehaviour {
 		timer_star = true;
 		switch (label_name) {
 		case "Label1_chromo":
-			line_disc = line [0].GetComponent<SpriteRenderer> ().color;
+			line_color = line [0].GetComponent<SpriteRenderer> ().color;
 			// Color channels are in the 0 to 1 range, so 255 is clamped to full opacity.
-			line [0].GetComponent<SpriteRenderer> ().color = new Color (line_disc.r, line_disc.g, line_disc.b, 255); // make line color visible
+			line [0].GetComponent<SpriteRenderer> ().color = new Color (line_color.r, line_color.g, line_color.b, 255); // make line color visible
 			Color w_line = white_line [0].GetComponent<SpriteRenderer> ().color; // initial color of white board
 			Color w_line_child = white_line [0].transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().color; // intial color of white board key label
 			white_line [0].GetComponent<SpriteRenderer> ().color = new Color (w_line.r, w_line.g, w_line.b, 0); // make it invisible after that
@@ -218,8 +218,8 @@ public class On_mosue_up : MonoBehaviour {
 			break;
 		case "Label2_flag":
 			print ("sdd");
-			line_disc = line [1].GetComponent<SpriteRenderer> ().color;
-			line [1].GetComponent<SpriteRenderer> ().color = new Color (line_disc.r, line_disc.g, line_disc.b, 255);
+			line_color = line [1].GetComponent<SpriteRenderer> ().color;
+			line [1].GetComponent<SpriteRenderer> ().color = new Color (line_color.r, line_color.g, line_color.b, 255);
 			w_line = white_line [1].GetComponent<SpriteRenderer> ().color;
 			Color w_line_child_1 = white_line [1].transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().color;
 			// The first child takes the parent's RGB and the second child takes the first child's

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Session : MonoBehaviour {
 	public GameObject g_name;
 	public GameObject confirm;
-	private GameObject g;
+	private GameObject dialog;
 	private bool once;
 	void Start () {
 	}
@@ -21,21 +21,21 @@ public class Session : MonoBehaviour {
 			Time.timeScale = 0;
 			AudioListener.pause = true;
 			// The dialog appears 150 units below the camera center, at z 0.
-			g= Instantiate(confirm, new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y-150,0), Quaternion.identity) as GameObject;
+			dialog= Instantiate(confirm, new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y-150,0), Quaternion.identity) as GameObject;
 		}
 			// The raycast has zero length, so it only hits the 2D collider under the pointer.
 			if(Input.GetMouseButtonUp(0)){
-			RaycastHit2D f = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
-			if(f.collider!=null&&f.collider.tag=="yes"){
+			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+			if(hit.collider!=null&&hit.collider.tag=="yes"){
 				once=false;
 				Time.timeScale = 1;
 				AudioListener.pause = false;
 				Application.Quit();
-			}else if(f.collider!=null&& f.collider.tag=="no"){
+			}else if(hit.collider!=null&& hit.collider.tag=="no"){
 				once=false;
 				Time.timeScale = 1;
 				AudioListener.pause = false;
-				Destroy(g);
+				Destroy(dialog);
 			}
 	
 	}

@@ -58,9 +58,9 @@ public class Topic_controller : MonoBehaviour {
 		}
 		// Clicks are ignored while clicks are disabled, the game is paused or a scene is loading.
 		if(Input.GetMouseButtonUp(0)&&Application_controller.click_enabled&&!Play_pause.pause_bool&&!loading_bool){
-			RaycastHit2D f = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
 			if( subtopic=="u1t1"){ // check sub topic of the unit 1
-				if(f.collider!=null && f.collider.tag=="T_Algae"){ // check the topic is selected
+				if(hit.collider!=null && hit.collider.tag=="T_Algae"){ // check the topic is selected
 					// Algae sets play_again1 while Bacteria sets play_again; each topic writes its
 					// own key.
 					PlayerPrefs.SetInt("play_again1",1);
@@ -70,7 +70,7 @@ public class Topic_controller : MonoBehaviour {
 					Data_passing.current_sub_topic="algae";
 					Data_passing.topic=0;
 					StartCoroutine(loadlevel());
-				}else if(f.collider!=null&&f.collider.name=="Bacteria"){
+				}else if(hit.collider!=null&&hit.collider.name=="Bacteria"){
 					print("bact");
 					PlayerPrefs.SetInt("play_again",1);
 					PlayerPrefs.Save();
@@ -78,7 +78,7 @@ public class Topic_controller : MonoBehaviour {
 					Data_passing.topic=1;
 					StartCoroutine(loadlevel());
 				}
-				else if(f.collider!=null&&f.collider.name=="plant"){
+				else if(hit.collider!=null&&hit.collider.name=="plant"){
 					print("plant");
 					points=3;
 					// The other main topics fade out and their colliders and first children are
@@ -97,7 +97,7 @@ public class Topic_controller : MonoBehaviour {
 					}
 					StartCoroutine(delay_plant());
 				}
-				else if(f.collider!=null&&f.collider.name=="animal"){
+				else if(hit.collider!=null&&hit.collider.name=="animal"){
 					points=2;
 					classification[0] = current_topic.transform.FindChild ("main topics").gameObject;
 					for (int i = 0; i < classification[0].transform.childCount; i++) {
@@ -111,7 +111,7 @@ public class Topic_controller : MonoBehaviour {
 					}
 						StartCoroutine (delay_animal ());
 					
-				}else if(f.collider!=null&&f.collider.name=="vertibrates"){
+				}else if(hit.collider!=null&&hit.collider.name=="vertibrates"){
 					PlayerPrefs.SetInt("play_again2",1);
 					PlayerPrefs.Save();
 					Data_passing.current_sub_topic="vertibrates";
@@ -123,7 +123,7 @@ public class Topic_controller : MonoBehaviour {
 					StartCoroutine(loadlevel());
 
 				}
-				else if(f.collider!=null&&f.collider.name=="fungi"){
+				else if(hit.collider!=null&&hit.collider.name=="fungi"){
 					PlayerPrefs.SetInt("play_again3",1);
 					PlayerPrefs.Save();
 					Data_passing.current_sub_topic="fungi";
@@ -133,23 +133,23 @@ public class Topic_controller : MonoBehaviour {
 					Application.LoadLevel("scene1"); // directly load fungi comic no activity
 
 				}
-				else if(f.collider!=null&&f.collider.name=="plants_classification"){ // starts classification
+				else if(hit.collider!=null&&hit.collider.name=="plants_classification"){ // starts classification
 					Data_passing.current_sub_topic="plants";
 					Data_passing.topic=3;
 					StartCoroutine(loadlevel());
 
 				}
-				else if(f.collider!=null&&f.collider.name=="animal_class"){
+				else if(hit.collider!=null&&hit.collider.name=="animal_class"){
 					Data_passing.current_sub_topic="ac";
 					Data_passing.topic=5;
 					StartCoroutine(loadlevel());
 				}
-				else if(f.collider!=null&&f.collider.name=="invertibrates"){
+				else if(hit.collider!=null&&hit.collider.name=="invertibrates"){
 					Data_passing.current_sub_topic="inv";
 					Data_passing.topic=6;
 					StartCoroutine(loadlevel());
 				}
-				else if(f.collider!=null&&f.collider.name=="Flowring"){
+				else if(hit.collider!=null&&hit.collider.name=="Flowring"){
 					Data_passing.current_sub_topic="fl";
 					Data_passing.topic=7;
 					StartCoroutine(loadlevel());
@@ -158,7 +158,7 @@ public class Topic_controller : MonoBehaviour {
 			// This runs after the unit 1 block in the same click, so a click that just opened unit
 			// 1 is not handled twice: subtopic is then no longer empty.
 			if (subtopic == string.Empty) {
-				if(f.collider!=null&&f.collider.tag=="u1"){
+				if(hit.collider!=null&&hit.collider.tag=="u1"){
 					click_sound.Play();
 					Destroy(current_topic);
 					points=1;
@@ -167,13 +167,13 @@ public class Topic_controller : MonoBehaviour {
 					current_topic=Instantiate(sub_topics[0],sub_topics[0].transform.position,Quaternion.identity) as GameObject;
 					classification[0] = current_topic.transform.FindChild ("main topics").gameObject;
 					p.gameObject.SetActive(false);
-				}else if(f.collider!=null && f.collider.name=="t1"){
+				}else if(hit.collider!=null && hit.collider.name=="t1"){
 					subtopic=string.Empty;
 					Data_passing.current_sub_topic="t1";
 					Data_passing.topic=4;
 					StartCoroutine(loadlevel()); // other topic comics
 				}
-			}else if(f.collider!=null&&f.collider.name=="Back"){ // button back
+			}else if(hit.collider!=null&&hit.collider.name=="Back"){ // button back
 				if(points==1){ // after single topic
 					points=0;
 					Destroy(current_topic);

@@ -11,14 +11,14 @@ public class WormCollider : MonoBehaviour
     public GameObject current;
     public GameObject next;
 
-    private AudioSource[] a;
+    private AudioSource[] sounds;
     private string score33Url = "http://scores.example/score_invertebrates.php?";
 
     private void Start()
     {
         // Sounds are taken by component order on this object, so index 0 must be the
         // right-placement sound and index 1 the wrong-placement sound.
-        this.a = base.GetComponents<AudioSource>();
+        this.sounds = base.GetComponents<AudioSource>();
     }
 
     private void Update()
@@ -33,7 +33,7 @@ public class WormCollider : MonoBehaviour
             // cleared once this branch finishes.
             if (!FlipCards.mistake)
             {
-                this.a[0].Play();
+                this.sounds[0].Play();
             }
             FlipCards.placed5 = true;
             // Making the body kinematic and turning off its collider stops the card falling or
@@ -50,7 +50,7 @@ public class WormCollider : MonoBehaviour
         {
             if (!FlipCards.mistake)
             {
-                this.a[0].Play();
+                this.sounds[0].Play();
             }
             FlipCards.placed6 = true;
             print("collide bhAai");
@@ -63,7 +63,7 @@ public class WormCollider : MonoBehaviour
         {
             if (!FlipCards.mistake)
             {
-                this.a[0].Play();
+                this.sounds[0].Play();
             }
             FlipCards.placed7 = true;
             print("collide bhAai");
@@ -76,7 +76,7 @@ public class WormCollider : MonoBehaviour
         {
             if (!FlipCards.mistake)
             {
-                this.a[0].Play();
+                this.sounds[0].Play();
             }
             FlipCards.placed9 = true;
             print("collide bhAai");
@@ -90,7 +90,7 @@ public class WormCollider : MonoBehaviour
         // each collision runs at most one branch.
         if (coll.gameObject.name == "ob1")
         {
-            this.a[1].Play();
+            this.sounds[1].Play();
             FlipCards.count_mistakes++;
             FlipCards.mistake = true;
             print("collide bhAai");
@@ -105,7 +105,7 @@ public class WormCollider : MonoBehaviour
         {
             FlipCards.count_mistakes++;
             FlipCards.mistake = true;
-            this.a[1].Play();
+            this.sounds[1].Play();
             print("collide ");
             LeanTween.move(coll.gameObject, new Vector2(-549f, 305f), 0.5f).setDelay(1.5f);
             base.Invoke("delay5", 2f);
@@ -114,7 +114,7 @@ public class WormCollider : MonoBehaviour
         {
             FlipCards.count_mistakes++;
             FlipCards.mistake = true;
-            this.a[1].Play();
+            this.sounds[1].Play();
             print("collide bhAai");
             LeanTween.move(coll.gameObject, new Vector2(-873f, 117f), 0.5f).setDelay(1.5f);
             base.Invoke("delay4", 2f);
@@ -123,14 +123,14 @@ public class WormCollider : MonoBehaviour
         {
             FlipCards.count_mistakes++;
             FlipCards.mistake = true;
-            this.a[1].Play();
+            this.sounds[1].Play();
             print("collide bhAai");
             LeanTween.move(coll.gameObject, new Vector2(-550f, 117f), 0.5f).setDelay(1.5f);
             base.Invoke("delay3", 2f);
         }
         else if (coll.gameObject.name == "ob8")
         {
-            this.a[1].Play();
+            this.sounds[1].Play();
             FlipCards.count_mistakes++;
             FlipCards.mistake = true;
             base.Invoke("delay2", 2f);
@@ -178,9 +178,9 @@ public class WormCollider : MonoBehaviour
     private IEnumerator post_score_inv()
     {
         print("mistakes" + FlipCards.count_mistakes);
-        int mm = 9 - FlipCards.count_mistakes;
+        int marks = 9 - FlipCards.count_mistakes;
         print("uploadig" + PlayerPrefs.GetString("std_id"));
-        string post_url = score33Url + "s_id=" + WWW.EscapeURL(PlayerPrefs.GetString("std_id")) + "&activity=" + WWW.EscapeURL("Done") + "&q1=" + mm + "&q2=" + mm;
+        string post_url = score33Url + "s_id=" + WWW.EscapeURL(PlayerPrefs.GetString("std_id")) + "&activity=" + WWW.EscapeURL("Done") + "&q1=" + marks + "&q2=" + marks;
         WWW hs_post = new WWW(post_url);
         yield return hs_post;
         // The marks are saved locally in both cases; only the offline flags differ. Offline sets
@@ -189,8 +189,8 @@ public class WormCollider : MonoBehaviour
         {
             PlayerPrefs.SetInt("offline_level", 1);
             print("There was an error: " + hs_post.error);
-            PlayerPrefs.SetFloat("Tin_marks1", mm);
-            PlayerPrefs.SetFloat("Tin_marks2", mm);
+            PlayerPrefs.SetFloat("Tin_marks1", marks);
+            PlayerPrefs.SetFloat("Tin_marks2", marks);
             Data_passing.net_bool = false;
             PlayerPrefs.SetInt("Tinv", 0);
             PlayerPrefs.Save();
@@ -200,8 +200,8 @@ public class WormCollider : MonoBehaviour
         else
         {
             print("Scorepost" + hs_post.text);
-            PlayerPrefs.SetFloat("Tin_marks1", mm);
-            PlayerPrefs.SetFloat("Tin_marks2", mm);
+            PlayerPrefs.SetFloat("Tin_marks1", marks);
+            PlayerPrefs.SetFloat("Tin_marks2", marks);
             PlayerPrefs.SetInt("offline_level", 0);
             PlayerPrefs.SetInt("Tinv", 1);
             PlayerPrefs.Save();

@@ -30,7 +30,7 @@ public class Bacteria_activity : MonoBehaviour {
 	private bool timer_star = false;
 	private Vector3 init_pos;
 
-	private Color line_disc;
+	private Color line_color;
 	public static GameObject start_cl = null;
 	/// <summary>
 	/// Statics are reset here because they outlive the object and would otherwise carry state into
@@ -72,8 +72,8 @@ public class Bacteria_activity : MonoBehaviour {
 			{
 				Done.SetActive (true);
 			}
-			Vector2 moven = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			RaycastHit2D hit = Physics2D.Raycast (moven, Vector2.zero);
+			Vector2 touchPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			RaycastHit2D hit = Physics2D.Raycast (touchPosition, Vector2.zero);
 			
 			if (hit.collider != null) {
 				
@@ -206,8 +206,8 @@ public class Bacteria_activity : MonoBehaviour {
 	{
 		// The scale and colour resets below run every frame while back is set, not just once.
 		curent.transform.localScale = new Vector3 (1f, 1f, 1f);
-		line_disc = line [index].GetComponent<SpriteRenderer> ().color;
-		line [index].GetComponent<SpriteRenderer> ().color = new Color (line_disc.r, line_disc.g, line_disc.b, 255f);
+		line_color = line [index].GetComponent<SpriteRenderer> ().color;
+		line [index].GetComponent<SpriteRenderer> ().color = new Color (line_color.r, line_color.g, line_color.b, 255f);
 		Color col_1 = white_line [index].transform.GetChild (1).gameObject.GetComponent<SpriteRenderer> ().color;
 		Color col_2 = white_line [index].transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().color;
 		white_line [index].transform.GetChild (1).gameObject.GetComponent<SpriteRenderer> ().color = new Color (col_1.r,col_1.g,col_1.b,0f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class breng_assessment : MonoBehaviour {
-	private Transform game_object;
+	private Transform answer_group;
 	public static bool click=false;
 	public GameObject text_liv;
 	public int counter;
@@ -68,7 +68,7 @@ public class breng_assessment : MonoBehaviour {
 				click=false;
 
 				hit.collider.gameObject.GetComponent<AudioSource>().Play ();
-				game_object=hit.collider.transform.parent;
+				answer_group=hit.collider.transform.parent;
 					foreach(Transform children in hit.collider.transform.parent)
 					{
 						if(children.name=="no_grey")
@@ -113,7 +113,7 @@ public class breng_assessment : MonoBehaviour {
 				click=false;
 				
 				hit.collider.gameObject.GetComponent<AudioSource>().Play ();
-				game_object=hit.collider.transform.parent;
+				answer_group=hit.collider.transform.parent;
 				foreach(Transform children in hit.collider.transform.parent)
 				{
 					if(children.name=="no_grey")
@@ -138,7 +138,7 @@ public class breng_assessment : MonoBehaviour {
 	}
 	void click_action(){
 		
-		foreach(Transform children in game_object)
+		foreach(Transform children in answer_group)
 		{
 			if(children.name=="yes_green")
 			{

@@ -48,8 +48,8 @@ public class Button : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButtonUp (0) && Play_pause.pause_bool == false && click_pause == true) {
 		
-			Vector2 moven = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			RaycastHit2D hit = Physics2D.Raycast(moven, Vector2.zero);
+			Vector2 touchPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			RaycastHit2D hit = Physics2D.Raycast(touchPosition, Vector2.zero);
 			if(hit.collider != null)
 			{
 				if(hit.collider.name == "Next")

@@ -76,16 +76,16 @@ public class chap2_fight : MonoBehaviour {
 			enemy_die=-1;
 			}else if(scene_name =="scene14"){
 				
-				foreach(GameObject hund in  HUDs){
-					hund.SetActive(false);
+				foreach(GameObject hud in  HUDs){
+					hud.SetActive(false);
 				}
 				Invoke("finish",2);
 				enemy_die=-1;
 				happy_back.SetActive(true);
 
 			}else if((scene_name =="scene10") || (scene_name =="scene19" || scene_name =="scene16"||scene_name =="scene14a" )){
-				foreach(GameObject hund in  HUDs){
-					hund.SetActive(false);
+				foreach(GameObject hud in  HUDs){
+					hud.SetActive(false);
 				}
 				happy_back.SetActive(true);
 				Invoke("delay2",2);

@@ -62,8 +62,8 @@ public class Chapter2_main : MonoBehaviour {
 			// local_click blocks taps between a scene switch and the next instruction or
 			// click_bool.
 			if (Input.GetMouseButtonUp (0) && local_click == true && Play_pause.pause_bool == false) {
-				Vector2 moven = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-				RaycastHit2D hit = Physics2D.Raycast (moven, Vector2.zero);
+				Vector2 touchPosition = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+				RaycastHit2D hit = Physics2D.Raycast (touchPosition, Vector2.zero);
 				{
 					if (hit.collider != null) {
 						// Tags mark scene buttons and tappable screens; the player choice is

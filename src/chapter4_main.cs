@@ -48,17 +48,17 @@ public class chapter4_main : MonoBehaviour {
 	private Animator fireanim;
 	private Animator fishanim;
 	private Animator earthanim;
-	private Animator earth_anim;
+	private Animator earth1anim;
 	private Animator meltanim;
-	private AudioSource a1;
+	private AudioSource optionScreen_audio;
 	private AudioSource dialogue25;
 
 	public static int count_lastScene = 0;
 	public static int endChapter_count = 0;
 	private int count;
-	private int count_1;
+	private int air_count;
 	private int wood_count;
-	private int flag;
+	private int waste_count;
 
 	public	static bool collider_on = false;
 	public	static bool collider = false;
@@ -74,9 +74,9 @@ public class chapter4_main : MonoBehaviour {
 		fireanim = wood.GetComponent<Animator>();
 		fishanim = fish.GetComponent<Animator>();
 		earthanim = earth.GetComponent<Animator>();
-		earth_anim = earth1.GetComponent<Animator>();
+		earth1anim = earth1.GetComponent<Animator>();
 		meltanim = ice_melting.GetComponent<Animator>();
-		a1 = optionScreen_dialogue.GetComponent<AudioSource>();
+		optionScreen_audio = optionScreen_dialogue.GetComponent<AudioSource>();
 		dialogue25 = Scene21.GetComponent<AudioSource>();
 
 	}
@@ -91,7 +91,7 @@ public class chapter4_main : MonoBehaviour {
 			{
 				// Topic choices are ignored while the option-screen dialogue plays. The collider
 				// is disabled and the sprite greyed, so each topic can be picked only once.
-				if (hitInfo.collider.tag == "air" && !a1.isPlaying)
+				if (hitInfo.collider.tag == "air" && !optionScreen_audio.isPlaying)
 				{   
 					scene_4.SetActive(false);
 					scene_9.SetActive(true);
@@ -101,7 +101,7 @@ public class chapter4_main : MonoBehaviour {
 					text_chim.SetActive(true);
 				}
 				
-				if (hitInfo.collider.tag == "water" && !a1.isPlaying)
+				if (hitInfo.collider.tag == "water" && !optionScreen_audio.isPlaying)
 				{   
 					scene_4.SetActive(false);
 					scene_5.SetActive(true);
@@ -109,7 +109,7 @@ public class chapter4_main : MonoBehaviour {
 					hitInfo.collider.enabled = false;
 				}
 				
-				if (hitInfo.collider.tag == "land" && !a1.isPlaying)
+				if (hitInfo.collider.tag == "land" && !optionScreen_audio.isPlaying)
 				{   
 					scene_4.SetActive(false);
 					scene_18.SetActive(true);
@@ -143,12 +143,12 @@ public class chapter4_main : MonoBehaviour {
 					industrial_pipe.GetComponent<Collider2D>().enabled = false;
 				} 
 
-				// Car and chimney each add one to count_1. When both are tapped (2), dialogue11 is
+				// Car and chimney each add one to air_count. When both are tapped (2), dialogue11 is
 				// shown.
 				if (hitInfo.collider.tag == "car")
 				{
 					caranim.enabled = true;
-					count_1++;
+					air_count++;
 					car.GetComponent<Collider2D>().enabled = false;
 					text_car.SetActive(false);
 				} 
@@ -156,7 +156,7 @@ public class chapter4_main : MonoBehaviour {
 				if (hitInfo.collider.tag == "chimnney")
 				{
 					smokeanim.enabled = true;
-					count_1++;
+					air_count++;
 					chimnney.GetComponent<Collider2D>().enabled = false;
 					text_chim.SetActive(false);
 				} 
@@ -184,11 +184,11 @@ public class chapter4_main : MonoBehaviour {
 
 				if (hitInfo.collider.tag == "earth1")
 				{
-					earth_anim.enabled = true;
+					earth1anim.enabled = true;
 					meltanim.enabled = true;
 				} 
 
-				// Bio and nonbio each add one to flag. Together with count_lastScene at 2, this
+				// Bio and nonbio each add one to waste_count. Together with count_lastScene at 2, this
 				// returns to the topic screen.
 				if (hitInfo.collider.tag == "bio" && !dialogue25.isPlaying)
 				{
@@ -196,7 +196,7 @@ public class chapter4_main : MonoBehaviour {
 					bio_scene.SetActive(true);
 					hitInfo.collider.enabled = false;
 					hitInfo.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
-					flag ++;
+					waste_count ++;
 				}  
 
 				if (hitInfo.collider.tag == "nonbio" && !dialogue25.isPlaying)
@@ -205,18 +205,18 @@ public class chapter4_main : MonoBehaviour {
 					nonbio_scene.SetActive(true);
 					hitInfo.collider.enabled = false;
 					hitInfo.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f);
-					flag ++;
+					waste_count ++;
 				}  
 			}
 		}
-		// flag is reset so this runs once per pair. The static count_lastScene is not reset here.
-		if (count_lastScene == 2 && flag == 2)
+		// waste_count is reset so this runs once per pair. The static count_lastScene is not reset here.
+		if (count_lastScene == 2 && waste_count == 2)
 		{
 			Scene21.SetActive(false);
 			Scene22.SetActive(false);
 			Scene25.SetActive(false);
 			scene_4.SetActive(true);
-			flag = 0;
+			waste_count = 0;
 		}
 
 		// Checked every frame, so once the count is 4 the summary stays up.
@@ -237,11 +237,11 @@ public class chapter4_main : MonoBehaviour {
 			count =0;
 		}
 
-		if (collider && count_1 == 2)
+		if (collider && air_count == 2)
 		{
 			dialogue11.SetActive(true);
 			collider = false;
-			count_1 = 0;
+			air_count = 0;
 		}
 
 		// wood_count is never reset, so dialogue12 stays shown until animation event 12 clears
@@ -267,7 +267,7 @@ public class chapter4_main : MonoBehaviour {
 			industrial_pipe.GetComponent<Collider2D>().enabled = true;
 		}
 
-		if (collider && count_1 == 0)
+		if (collider && air_count == 0)
 		{
 			car.GetComponent<Collider2D>().enabled = true;
 			chimnney.GetComponent<Collider2D>().enabled = true;

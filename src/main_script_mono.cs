@@ -180,13 +180,13 @@ public class main_script_mono : MonoBehaviour {
 						
 						plant_name.text = "Orange plant";
 						
-						int plant_var = 3;
+						int dialogue_no = 3;
 						// Each plant dialogue plays at most once; if another dialogue is playing
 						// it is skipped for good.
-						if(dialogue_bool[plant_var] == 0 && !dialogue_playing) {
-							dialogue_bool[plant_var] = 1;
+						if(dialogue_bool[dialogue_no] == 0 && !dialogue_playing) {
+							dialogue_bool[dialogue_no] = 1;
 							dialogue_playing = true;
-							StartCoroutine(PlayDialogue(plant_var));
+							StartCoroutine(PlayDialogue(dialogue_no));
 						}
 					}
 					
@@ -210,11 +210,11 @@ public class main_script_mono : MonoBehaviour {
 						
 						plant_name.text = "Maize plant";
 						
-						int plant_var = 2;
-						if(dialogue_bool[plant_var] == 0 && !dialogue_playing) {
-							dialogue_bool[plant_var] = 1;
+						int dialogue_no = 2;
+						if(dialogue_bool[dialogue_no] == 0 && !dialogue_playing) {
+							dialogue_bool[dialogue_no] = 1;
 							dialogue_playing = true;
-							StartCoroutine(PlayDialogue(plant_var));
+							StartCoroutine(PlayDialogue(dialogue_no));
 						}
 					}
 					
@@ -447,11 +447,11 @@ public class main_script_mono : MonoBehaviour {
 		// The closing dialogue only starts after both plants have been viewed and the user comes
 		// back.
 		if(seen_plant[0] == 1 && seen_plant[1] == 1) {
-			int plant_var = 4;
-			if(dialogue_bool[plant_var] == 0 && !dialogue_playing) {
-				dialogue_bool[plant_var] = 1;
+			int dialogue_no = 4;
+			if(dialogue_bool[dialogue_no] == 0 && !dialogue_playing) {
+				dialogue_bool[dialogue_no] = 1;
 				dialogue_playing = true;
-				StartCoroutine(PlayDialogue(plant_var));
+				StartCoroutine(PlayDialogue(dialogue_no));
 			} 
 		}
 	}

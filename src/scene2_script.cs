@@ -20,7 +20,7 @@ public class scene2_script : MonoBehaviour
     private bool dialogue_playing;
     private int plant_count;
     private int[] plant_seen;
-    private GameObject dd;
+    private GameObject dialogue_object;
     public GameObject[] instructions;
     // Start is called before the first frame update
     void Start()
@@ -132,14 +132,14 @@ public class scene2_script : MonoBehaviour
         // Dialogue 4 keeps its audio on its first child; the others keep it on the dialogue object
         // itself.
         if (dialogue_no ==4) {
-            dd = dialogues.transform.GetChild(dialogue_no).gameObject.transform.GetChild(0).gameObject;
+            dialogue_object = dialogues.transform.GetChild(dialogue_no).gameObject.transform.GetChild(0).gameObject;
         }
         else {
-            dd = dialogues.transform.GetChild(dialogue_no).gameObject;
+            dialogue_object = dialogues.transform.GetChild(dialogue_no).gameObject;
         }
 
 
-        dialogue_time = dd.gameObject.GetComponent<AudioSource>().clip.length;
+        dialogue_time = dialogue_object.gameObject.GetComponent<AudioSource>().clip.length;
         yield return new WaitForSeconds(dialogue_time+1);
         dialogues.transform.GetChild(dialogue_no).gameObject.SetActive(false);
         if(dialogue_no == 4) {

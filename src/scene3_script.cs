@@ -22,9 +22,9 @@ public class scene3_script : MonoBehaviour {
 	private int[] marks;
 	public GameObject next_scene;
 	public GameObject current;
-	private GameObject dd;
+	private GameObject dialogue_object;
 	public GameObject[] instructions;
-	private int temp;
+	private int rounds_done;
 	private string score1Urlm = "http://scores.example/score_monocots.php?";
 	void Start () {
 		bg_screen.SetActive (true);
@@ -72,7 +72,7 @@ public class scene3_script : MonoBehaviour {
 		// runs once per round.
 		if (options_tapped==4) {
 			options_tapped=0;
-			if(temp==4){
+			if(rounds_done==4){
 				current.SetActive(false);
 				next_scene.SetActive(true);
 			}
@@ -210,11 +210,11 @@ public class scene3_script : MonoBehaviour {
 	IEnumerator PlayDialogue(int dialogue_no){
 		dialogues.transform.GetChild (dialogue_no).gameObject.SetActive (true);
 		if (dialogue_no == 4) {
-						dd = dialogues.transform.GetChild (dialogue_no).gameObject.transform.GetChild (0).gameObject;
+						dialogue_object = dialogues.transform.GetChild (dialogue_no).gameObject.transform.GetChild (0).gameObject;
 				} else {
-						dd = dialogues.transform.GetChild (dialogue_no).gameObject;	
+						dialogue_object = dialogues.transform.GetChild (dialogue_no).gameObject;	
 				}
-		dialogue_time = dd.gameObject.GetComponent<AudioSource> ().clip.length;
+		dialogue_time = dialogue_object.gameObject.GetComponent<AudioSource> ().clip.length;
 		yield return new WaitForSeconds (dialogue_time+1); 
 		dialogues.transform.GetChild (dialogue_no).gameObject.SetActive (false);
 		// After the opening the pupil is shown the tap-a-plant hint; after a plant dialogue, the
@@ -234,14 +234,14 @@ public class scene3_script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// temp counts finished rounds; at 4 the scene moves on, otherwise the tapped plant is put back
+	/// rounds_done counts finished rounds; at 4 the scene moves on, otherwise the tapped plant is put back
 	/// and greyed, bars are made white and tappable again, and all plants are shown.
 	/// </summary>
 	void initial_screen(){
-		temp = temp + 1;
-		print ("ss" + temp);
+		rounds_done = rounds_done + 1;
+		print ("ss" + rounds_done);
 		
-		if (temp == 4) {
+		if (rounds_done == 4) {
 						StartCoroutine (post_score_Tm ());
 				} else {
 						instructions [0].SetActive (true);

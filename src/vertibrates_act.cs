@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 public class vertibrates_act : MonoBehaviour
 {
-    private AudioSource[] a;
+    private AudioSource[] sounds;
     public GameObject scene_zoom;
     public GameObject play_again;
     public static bool hit_frog;
@@ -25,7 +25,7 @@ public class vertibrates_act : MonoBehaviour
     public GameObject[] colider_name_ver;
     private int obj_number;
     private int count_vert;
-	private int count_label2;
+	private int explored_count;
 	public bool start_delay;
     public GameObject[] dialgues;
 	private bool zoom_out;
@@ -34,10 +34,10 @@ public class vertibrates_act : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-		// One flag per animal, so count_label2 counts each animal's first visit only once, however
+		// One flag per animal, so explored_count counts each animal's first visit only once, however
 		// often it is tapped.
 		count_1st = new bool[5];
-        a = GetComponents<AudioSource>();
+        sounds = GetComponents<AudioSource>();
         score = v_objects.Length;
 		// With count_vert at 0, this waits out the 84-second intro before any input is accepted.
 		StartCoroutine (start_delay1 (0));
@@ -67,7 +67,7 @@ public class vertibrates_act : MonoBehaviour
             StartCoroutine(Dailogues_method());
             count_vert = -1;
         }
-		else if (count_label2 == 5) {
+		else if (explored_count == 5) {
 			next_objectv.SetActive(true);
 		}
 		// While the mouse is held, the picked animal follows the pointer.
@@ -99,7 +99,7 @@ public class vertibrates_act : MonoBehaviour
                 {
                     print("next2");
                     pa.SetActive(true);
-					if(count_label2>=5){
+					if(explored_count>=5){
 						next_objectv.SetActive(true);
 					}
 					// With zoom_out set, start_delay1 undoes the zoom for the dialogue chosen by
@@ -189,7 +189,7 @@ public class vertibrates_act : MonoBehaviour
                     if (hit1.collider != null && hit1.collider.name == "croc_c" && start_delay)
                     {
 						if (!count_1st [0]) {
-							count_label2++;
+							explored_count++;
 							count_1st [0] = true;
 						}
                         obj_n = 1;
@@ -204,7 +204,7 @@ public class vertibrates_act : MonoBehaviour
                     else if (hit1.collider != null && (hit1.collider.name == "frog_c" || hit1.collider.name == "frog_c2") && start_delay)
                     {
 						if (!count_1st [1]) {
-							count_label2++;
+							explored_count++;
 							count_1st [1] = true;
 						}
                         obj_n = 3;
@@ -218,7 +218,7 @@ public class vertibrates_act : MonoBehaviour
                     else if (hit1.collider != null && hit1.collider.name == "pe_c" && start_delay)
                     {
 						if (!count_1st [2]) {
-							count_label2++;
+							explored_count++;
 							count_1st [2] = true;
 						}
                         obj_n = 4;
@@ -233,7 +233,7 @@ public class vertibrates_act : MonoBehaviour
                     else if (hit1.collider != null && hit1.collider.name == "goat_c" && start_delay)
                     {
 						if (!count_1st [3]) {
-							count_label2++;
+							explored_count++;
 							count_1st [3] = true;
 						}
                         obj_n = 0;
@@ -247,7 +247,7 @@ public class vertibrates_act : MonoBehaviour
 					else if (hit1.collider != null && hit1.collider.name == "fish_c" && start_delay)
 					{
 						if (!count_1st [4]) {
-							count_label2++;
+							explored_count++;
 							count_1st [4] = true;
 						}
 						obj_n = 2;
@@ -353,7 +353,7 @@ public class vertibrates_act : MonoBehaviour
             if (hit_frog)
             {
                  v_objects[obj_number].transform.localPosition =colider_name_ver[5].transform.position;
-                a[0].Play();
+                sounds[0].Play();
                 count_vert = count_vert + 1;
                 for (int i = 10; i < bubles.Length; i++)
                 {
@@ -363,7 +363,7 @@ public class vertibrates_act : MonoBehaviour
             else
             {
                  v_objects[obj_number].transform.localPosition = colider_name_ver[obj_number].transform.position;
-                a[0].Play();
+                sounds[0].Play();
                 count_vert = count_vert + 1;
                 for (int i = 10; i < bubles.Length; i++)
                 {
@@ -378,7 +378,7 @@ public class vertibrates_act : MonoBehaviour
         else
         {
             v_objects[obj_number].gameObject.transform.position = init_pos;
-            a[1].Play();
+            sounds[1].Play();
         }
 
 
